@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Saves play time every three seconds, stored total plus seconds since app start.
+/// </summary>
+public class GamePlayTimeTicker : MonoBehaviour {
+	private float _initialTime = 0.0f;
+	private float _lastCheckTime = 0.0f;
+	public static int CachedTime {
+		get {
+			return PlayerPrefs.GetInt("GamePlayTime", 0);
+		}
+		private set {
+			PlayerPrefs.SetInt("GamePlayTime", value);
+		}
+	}
+	
+	void Awake () {
+		_lastCheckTime = Time.time;
+		this._initialTime = PlayerPrefs.GetInt("GamePlayTime");
+	}
+	void Update () {
+		if (Time.time - _lastCheckTime > 3.0f) {
+			// Example: 500 stored and 62.4 seconds running gives 562.
+			CachedTime = Mathf.RoundToInt(_initialTime + Time.realtimeSinceStartup);	
+			_lastCheckTime = Time.time;
+		}
+	}
+}

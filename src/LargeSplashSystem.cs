@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Single shared emitter; each splash moves it to the given pose before emitting.
+/// </summary>
+public class LargeSplashSystem : MonoBehaviour {
+	public static LargeSplashSystem instance = null;
+	
+	void Awake () {
+		instance = this;
+	}
+
+	public void EmitSplash(Vector3 pos, Quaternion rot){
+		
+		transform.position = pos;
+		transform.rotation = rot;
+		
+		particleEmitter.Emit ();
+	}
+}

@@ -1,0 +1,8 @@
+public enum SpellType
+{
+    MOVE_PORTAL,
+    TOGGLE_PORTAL,
+    CHANGE_GRAVITY,
+    TOGGLE_CRYSTAL,
+    WHELP_ATTACK
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// On click, fades both materials' alpha up by 0.1 per frame and loads the level once alpha passes
+/// 2.
+/// </summary>
+public class customButtom : MonoBehaviour {
+	public string level;
+	public Material faderB;
+	public Material faderW;
+	private bool fade;
+	private float alpha;
+	
+	
+	void Update(){
+		if (fade) {
+			Color temporario = faderB.color;
+			Color aux2 = faderW.color;
+			temporario.a = alpha;
+			aux2.a = alpha;
+			faderB.color = temporario;
+			faderW.color = aux2;
+			alpha += 0.1f;
+			// Alpha goes beyond 1 to delay the load; after that, every frame calls LoadLevelAsync
+			// again.
+			if (alpha > 2f) {
+				Application.LoadLevelAsync(level);
+				
+			}
+		}
+	}
+	void OnClick(){
+		fade = true;
+	}
+	
+}
