@@ -57,7 +57,7 @@ public class CannonsStore : MonoBehaviour{
 			}
 			// The locker is only ever hidden here, never shown again, so a cannon that becomes
 			// locked again keeps its locker hidden.
-			if(item.status==ItemInfo.Status.LOCKED){
+			if(item.status==BuyStatus.LOCKED){
 				AllCannons.FindChild(verifyLine).FindChild(UppercaseFirst(item.id)).FindChild("CannonImage").GetComponent<UISprite>().alpha = 0.75f;
 			}else{
 				AllCannons.FindChild(verifyLine).FindChild(UppercaseFirst(item.id)).FindChild("Locker").gameObject.SetActive(false);

@@ -925,7 +925,7 @@ public class EnemyBase : MonoBehaviour
 					if(ballScript.Upgraded && GetComponent<TreasureEnemy>()==null)
 					{
 						GameControl.instance.Hits += 1;
-						if(bodyPart == BodyPartEnum.Head)
+						if(bodyPart == BodyPartEnum.HEAD)
 							GameControl.instance.Headshots += 1;
 						String particlePath = CannonScript.cannonInfoDb.items[ballScript.UpgradedCannonId].upgradedOnHitParticle;
 						if(particlePath != null)
@@ -1031,7 +1031,7 @@ public class EnemyBase : MonoBehaviour
 						life -= HowManyPointHaveToDeduct(limb);
 						HudController.instance.blockCombo = true;
 						GameControl.instance.Hits += 1;
-						if(bodyPart == BodyPartEnum.Head)
+						if(bodyPart == BodyPartEnum.HEAD)
 							GameControl.instance.Headshots += 1;
 					}
 				}				

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using StorePersistence;
 using System;
 
 /// <summary>
@@ -64,6 +63,7 @@ public class GameControl : MonoBehaviour
 	}
 
 	public static GameControl instance;
+	public enum EnemyTypes { Normal, Fat, Tall, Tough, Treasure, Scuba, Spy, ToughParachute, ToughBalloons, Sleepy, ChestJumper, GirlPirate, Octopus }
 	
 	private void OnEnable()
 	{

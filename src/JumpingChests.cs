@@ -58,7 +58,7 @@ public class JumpingChests : MonoBehaviour {
 	private void OnWaveStart(WaveController.WaveInfo wave)
 	{
 		// A wave containing enemy type 10 counts as a pirate wave.
-		var findIndex = System.Array.FindIndex(wave.enemies, e => e.gameObject == (GameControl.EnemyTypes) 10);
+		var findIndex = System.Array.FindIndex(wave.enemies, e => e.gameObject == (int)GameControl.EnemyTypes.ChestJumper);
 		var hasPirateOnWave = findIndex != -1;
 
 		// The visible flag changes when a move starts, so a new wave during a three-second move

@@ -45,7 +45,7 @@ public class PopUpCannons : MonoBehaviour{
     	// dictionary lookup throw.
     	cannonName = cannon.name.ToLower();
 
-    	if(StoreInfo.Get().cannonInfo.items[cannonName].status==ItemInfo.Status.LOCKED)
+    	if(StoreInfo.Get().cannonInfo.items[cannonName].status==BuyStatus.LOCKED)
 		{
 			nameCannon.text = Localization.Get("ITEM_NAME_CANNON_" + cannonName.ToUpper());
 			string levelUpgrade = StoreInfo.Get().getUnlockLevel(cannonName);

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using StorePersistence;
 
 /// <summary>
 /// Logs power-up uses per wave and unlocks the next item after POWERUP_USES_UNLOCK_NEXT uses on
@@ -48,7 +47,7 @@ public class PowerUpControl : MonoBehaviour {
 		if(uses >= POWERUP_USES_UNLOCK_NEXT)
 		{
 			// unlock
-			CatalogInfo.ItemInfo item = StoreInfo.Get().powerupInfo.items[powerup.id];
+			ItemInfo item = StoreInfo.Get().powerupInfo.items[powerup.id];
 			// Unlocks only once; the new item is also pushed into the live queue when a slot was
 			// free (index not -1).
 			if(item.nextItem != null && !StoreInfo.ItemAcquired(item.nextItem))

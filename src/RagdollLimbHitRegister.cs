@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public enum BodyPartEnum {
-	Body,
-	Head,
-	Limb
-}
-
 /// <summary>
 /// Forwards cannonball hits on a ragdoll part to the nearest ancestor EnemyBase, tagged with which
 /// body part was hit.

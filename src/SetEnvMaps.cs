@@ -15,7 +15,7 @@ public class SetEnvMaps : MonoBehaviour {
 		Cubemap[] maps = new Cubemap[4];
 		foreach(Cubemap map in cubemaps)
 		{
-			if(map.name.StartsWith(StorePersistence.StoreInfo.Get().equippedLevel + "_"))
+			if(map.name.StartsWith(StoreInfo.Get().equippedLevel + "_"))
 				maps[curlevel++] = map;
 		}
 		cubemaps = maps;

@@ -1,0 +1,221 @@
+// Stand-in for Unity's renderer, audio, animation, particles, lights and cameras: they keep their state and draw or sound nothing.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class Texture : Object { public int width = 1, height = 1; }
+	public class Texture2D : Texture { }
+	public class Cubemap : Texture { }
+	public class RenderTexture : Texture { }
+	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
+	public class Mesh : Object
+	{
+		public Bounds bounds = new Bounds(Vector3.zero, Vector3.one);
+		public Vector3[] vertices = new Vector3[0];
+		public Vector2[] uv = new Vector2[0];
+		public int[] triangles = new int[0];
+		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
+		public void RecalculateBounds()
+		{
+			if (vertices.Length == 0) { bounds = new Bounds(); return; }
+			Vector3 min = vertices[0], max = vertices[0];
+			foreach (Vector3 v in vertices) { min = Vector3.Min(min, v); max = Vector3.Max(max, v); }
+			bounds = new Bounds((min + max) * 0.5f, max - min);
+		}
+	}
+	public class Material : Object
+	{
+		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+		public Shader shader;
+		public Vector2 mainTextureScale = Vector2.one, mainTextureOffset;
+		public Material() { }
+		public Material(Material source) { if (source != null) { name = source.name; shader = source.shader; foreach (var p in source.colors) colors[p.Key] = p.Value; foreach (var p in source.textures) textures[p.Key] = p.Value; } }
+		public Material(Shader shader) { this.shader = shader; }
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public void SetColor(string property, Color c) { colors[property] = c; }
+		public Color GetColor(string property) { Color c; return colors.TryGetValue(property, out c) ? c : Color.white; }
+		public void SetTexture(string property, Texture t) { textures[property] = t; }
+		public Texture GetTexture(string property) { Texture t; return textures.TryGetValue(property, out t) ? t : null; }
+		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+		public void SetFloat(string property, float v) { floats[property] = v; }
+		public float GetFloat(string property) { float v; return floats.TryGetValue(property, out v) ? v : 0f; }
+		public void SetVector(string property, Vector4 v) { }
+		public void SetTextureOffset(string property, Vector2 offset) { if (property == "_MainTex") mainTextureOffset = offset; }
+	}
+
+	public class Renderer : Component
+	{
+		Material _material;
+		public bool enabled = true, castShadows, receiveShadows;
+		public Material sharedMaterial { get { return _material; } set { _material = value; } }
+		public Material material
+		{
+			get { if (_material == null || !ownsMaterial) { _material = new Material(_material); ownsMaterial = true; } return _material; }
+			set { _material = value; ownsMaterial = true; }
+		}
+		bool ownsMaterial;
+		public Material[] materials { get { return new[] { material }; } set { material = value.FirstOrDefault(); } }
+		public Material[] sharedMaterials { get { return new[] { sharedMaterial }; } set { sharedMaterial = value.FirstOrDefault(); } }
+		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+		public bool isVisible { get { return enabled; } }
+	}
+	public class MeshRenderer : Renderer { }
+	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
+	public class LineRenderer : Renderer
+	{
+		internal Vector3[] points = new Vector3[0];
+		public bool useWorldSpace = true;
+		public void SetVertexCount(int count) { Array.Resize(ref points, count); }
+		public void SetPosition(int index, Vector3 p) { points[index] = p; }
+		public void SetWidth(float start, float end) { }
+		public void SetColors(Color start, Color end) { }
+	}
+	public class TrailRenderer : Renderer { public float time; }
+	public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
+
+	public class AudioClip : Object { public float length = 1f; }
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip, lastPlayed;
+		public float volume = 1f, pitch = 1f;
+		public bool loop, mute, playOnAwake = true, ignoreListenerVolume;
+		public AudioRolloffMode rolloffMode;
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; lastPlayed = clip; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+		public void PlayOneShot(AudioClip c) { lastPlayed = c; }
+		public void PlayOneShot(AudioClip c, float volumeScale) { lastPlayed = c; }
+		public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
+	}
+	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public class AudioListener : Behaviour { public static float volume = 1f; }
+
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+	public class AnimationClip : Object { public float length = 1f; }
+	public class AnimationState
+	{
+		public string name;
+		public float speed = 1f, time, weight, length = 1f, normalizedTime;
+		public bool enabled;
+		public WrapMode wrapMode;
+		public AnimationClip clip;
+	}
+	/// <summary>Keeps which clip plays; nothing moves.</summary>
+	public class Animation : Behaviour, IEnumerable
+	{
+		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		public AnimationClip clip;
+		public WrapMode wrapMode;
+		public bool playAutomatically = true;
+		public string playing { get; private set; }
+		public AnimationState this[string name]
+		{
+			get { AnimationState s; if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name }; return s; }
+		}
+		public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
+		public bool Play() { return clip != null && Play(clip.name); }
+		public bool Play(string name) { playing = name; this[name].time = 0f; return true; }
+		public bool Play(string name, PlayMode mode) { return Play(name); }
+		public void CrossFade(string name) { playing = name; }
+		public void CrossFade(string name, float fadeLength) { playing = name; }
+		public void CrossFade(string name, float fadeLength, PlayMode mode) { playing = name; }
+		public AnimationState CrossFadeQueued(string name) { playing = name; return this[name]; }
+		public AnimationState CrossFadeQueued(string name, float fadeLength) { return CrossFadeQueued(name, fadeLength, QueueMode.CompleteOthers); }
+		public AnimationState CrossFadeQueued(string name, float fadeLength, QueueMode queue) { playing = name; return this[name]; }
+		public void Blend(string name, float targetWeight, float fadeLength) { this[name].weight = targetWeight; }
+		public void Stop() { playing = null; }
+		public void Stop(string name) { if (playing == name) playing = null; }
+		public bool isPlaying { get { return playing != null; } }
+		public bool IsPlaying(string name) { return playing == name; }
+		public void Sample() { }
+	}
+	public class Animator : Behaviour
+	{
+		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		public float speed = 1f;
+		public void SetTrigger(string name) { parameters[name] = true; }
+		public void SetBool(string name, bool v) { parameters[name] = v; }
+		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
+		public void SetFloat(string name, float v) { parameters[name] = v; }
+		public void SetInteger(string name, int v) { parameters[name] = v; }
+		public void Play(string state) { parameters["state"] = state; }
+	}
+
+	/// <summary>Counts what it emits; particles live for their lifetime of game time.</summary>
+	public class ParticleSystem : Component
+	{
+		public bool enableEmission = true, loop, playOnAwake = true;
+		public float duration = 1f, startLifetime = 1f, startSpeed = 1f, startSize = 1f, emissionRate = 10f, startDelay;
+		public Color startColor = Color.white;
+		public float playbackSpeed = 1f;
+		public int particleCount { get; private set; }
+		float playedAt = float.NegativeInfinity;
+		public bool isPlaying { get { return loop || Time.time < playedAt + duration; } }
+		public void Play() { playedAt = Time.time; }
+		public void Play(bool withChildren) { Play(); }
+		public void Stop() { playedAt = float.NegativeInfinity; loop = false; }
+		public void Clear() { particleCount = 0; }
+		public void Emit(int count) { particleCount += count; playedAt = Math.Max(playedAt, Time.time - duration); lastEmit = Time.time; }
+		float lastEmit = float.NegativeInfinity;
+		public bool IsAlive() { return IsAlive(true); }
+		public bool IsAlive(bool withChildren) { return isPlaying || Time.time < Math.Max(playedAt + duration, lastEmit) + startLifetime; }
+	}
+	public class ParticleEmitter : Component
+	{
+		public bool emit = true, enabled = true;
+		public float minSize, maxSize, minEnergy, maxEnergy, minEmission, maxEmission;
+		public int particleCount { get; private set; }
+		public void Emit() { particleCount++; }
+		public void Emit(int count) { particleCount += count; }
+		public void ClearParticles() { particleCount = 0; }
+	}
+	public class ParticleAnimator : Component { public bool autodestruct; public Color[] colorAnimation = new Color[5]; }
+
+	public enum LightType { Spot, Directional, Point }
+	public class Light : Behaviour { public Color color = Color.white; public float intensity = 1f, range = 10f; public LightType type = LightType.Point; }
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
+		public RenderTexture targetTexture;
+		public int cullingMask = -1;
+		public Color backgroundColor;
+		public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); } }
+		public Ray ScreenPointToRay(Vector3 p)
+		{
+			float aspect = (float)Screen.width / Screen.height, tan = Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			Vector3 local = new Vector3((p.x / Screen.width * 2f - 1f) * tan * aspect, (p.y / Screen.height * 2f - 1f) * tan, 1f);
+			return new Ray(transform.position, transform.TransformDirection(local));
+		}
+		public Vector3 WorldToScreenPoint(Vector3 world)
+		{
+			Vector3 local = transform.InverseTransformPoint(world);
+			float aspect = (float)Screen.width / Screen.height, tan = Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			if (Math.Abs(local.z) < 1e-6f) return new Vector3(0, 0, local.z);
+			return new Vector3((local.x / local.z / (tan * aspect) + 1f) * 0.5f * Screen.width, (local.y / local.z / tan + 1f) * 0.5f * Screen.height, local.z);
+		}
+		public Vector3 ScreenToWorldPoint(Vector3 p) { return ScreenPointToRay(p).GetPoint(p.z); }
+	}
+
+	/// <summary>Walks straight to its destination at its speed.</summary>
+	public class NavMeshAgent : Behaviour
+	{
+		Vector3 destination;
+		bool hasPath;
+		public float speed = 3.5f, stoppingDistance, angularSpeed = 120f, acceleration = 8f;
+		public bool updateRotation = true, isStopped;
+		public bool SetDestination(Vector3 target) { destination = target; hasPath = true; return true; }
+		public void Stop() { isStopped = true; }
+		public void Resume() { isStopped = false; }
+		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, destination) : 0f; } }
+		public Vector3 velocity { get; set; }
+	}
+}
