@@ -3,7 +3,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static GameObject LevelSelect(Transform root, GameObject menu) { return Screen("LevelSelect", root, menu); }
 	static GameObject Options(Transform root, GameObject menu) { return Screen("Options", root, menu); }
 	static GameObject About(Transform root, GameObject menu) { return Screen("About", root, menu); }
 	static GameObject Achievements(Transform root, GameObject menu) { return Screen("Achievements", root, menu); }
