@@ -74,8 +74,10 @@ public class LevelSelectScreen : MonoBehaviour {
 			StoreInfo.Get().coinBalance -= 2500;
 			if(name.Contains("Pira")){
 				PlayerPrefs.SetInt("unlockLevel_pirates", 1);
+				StoreInfo.Get().levelInfo.items["pirates"].status = BuyStatus.UNLOCKED;
 			}else if(name.Contains("Medi")){
 				PlayerPrefs.SetInt("unlockLevel_medieval", 1);
+				StoreInfo.Get().levelInfo.items["medieval"].status = BuyStatus.UNLOCKED;
 			}
 			// Rebuilt so the card switches to its unlocked look right away.
 			buildLevelList();
