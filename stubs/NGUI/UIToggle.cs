@@ -1,15 +1,20 @@
-// Stand-in for the NGUI UI plug-in: UIToggle, a checkbox (startsActive, value, onChange; a tap flips it).
+// Stand-in for the NGUI UI plug-in: UIToggle, a checkbox (startsActive, value, onChange, current; a tap flips it).
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIToggle : MonoBehaviour
 {
 	/// <summary>
+	/// The toggle whose onChange handlers are running, null otherwise.
+	/// </summary>
+	public static UIToggle current;
+
+	/// <summary>
 	/// The state the toggle takes in Start (set it before then, e.g. in Awake).
 	/// </summary>
 	public bool startsActive;
 	/// <summary>
-	/// Handlers run when a change of value is made after Start.
+	/// Handlers run when the value changes, and once in Start when the starting state is taken.
 	/// </summary>
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -21,22 +26,27 @@ public class UIToggle : MonoBehaviour
 		get { return mStarted ? mValue : startsActive; }
 		set
 		{
-			if (!mStarted)
-			{
-				startsActive = value;
-				return;
-			}
-			if (mValue == value) return;
-			mValue = value;
-			EventDelegate.Execute(onChange);
+			if (!mStarted) startsActive = value;
+			else Set(value);
 		}
 	}
 
 	void Start()
 	{
-		// Taking the starting state is not a change: onChange does not run.
-		mValue = startsActive;
+		// As NGUI does: the value starts opposite, so taking the starting state is a change.
+		mValue = !startsActive;
 		mStarted = true;
+		Set(startsActive);
+	}
+
+	void Set(bool state)
+	{
+		if (mValue == state) return;
+		mValue = state;
+		if (current != null) return;
+		current = this;
+		try { EventDelegate.Execute(onChange); }
+		finally { current = null; }
 	}
 
 	/// <summary>

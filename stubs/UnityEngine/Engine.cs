@@ -92,6 +92,10 @@ namespace UnityEngine
 			{
 				if (t != go.transform && !t.gameObject.activeSelf) continue;
 				if (nowActive && !t.gameObject.activeInHierarchy) continue;
+				// An audio source plays when its object becomes active (playOnAwake) and stops when it goes inactive.
+				foreach (AudioSource a in t.gameObject.components.OfType<AudioSource>())
+					if (!nowActive) a.Stop();
+					else if (a.enabled && a.playOnAwake && InScene(go)) a.Play();
 				foreach (MonoBehaviour b in t.gameObject.components.OfType<MonoBehaviour>().ToList())
 				{
 					if (b.destroyed) continue;
