@@ -10,6 +10,8 @@ public static partial class Scenes
 		Engine.RegisterScene("Loading", () => LoadingScene(false));
 		Engine.RegisterScene("Loading1", () => LoadingScene(false));
 		Engine.RegisterScene("MainMenu", MainMenu);
+		Engine.RegisterScene("default", BootCamp);
+		RegisterLevelPrefabs();
 	}
 
 	// ---- building blocks ----------------------------------------------------------------

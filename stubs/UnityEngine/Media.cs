@@ -108,33 +108,52 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 		public AnimationClip clip;
 	}
-	/// <summary>Keeps which clip plays; nothing moves.</summary>
+	/// <summary>Keeps which clip plays and for how long (a clip's length of game time unless it loops); nothing moves.</summary>
 	public class Animation : Behaviour, IEnumerable
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		float playStart;
 		public AnimationClip clip;
 		public WrapMode wrapMode;
 		public bool playAutomatically = true;
 		public string playing { get; private set; }
-		public AnimationState this[string name]
-		{
-			get { AnimationState s; if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name }; return s; }
-		}
+		/// <summary>The state of a clip this animation holds, or null.</summary>
+		public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue(name, out s) ? s : null; } }
+		public void AddClip(AnimationClip clip, string newName) { states[newName] = new AnimationState { name = newName, clip = clip, length = clip.length }; if (this.clip == null) this.clip = clip; }
 		public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
-		public bool Play() { return clip != null && Play(clip.name); }
-		public bool Play(string name) { playing = name; this[name].time = 0f; return true; }
+		public bool Play() { return clip != null && Play(states.Values.First(s => s.clip == clip).name); }
+		public bool Play(string name)
+		{
+			if (!states.ContainsKey(name)) return false;
+			playing = name; playStart = Time.time; this[name].time = 0f;
+			return true;
+		}
 		public bool Play(string name, PlayMode mode) { return Play(name); }
-		public void CrossFade(string name) { playing = name; }
-		public void CrossFade(string name, float fadeLength) { playing = name; }
-		public void CrossFade(string name, float fadeLength, PlayMode mode) { playing = name; }
-		public AnimationState CrossFadeQueued(string name) { playing = name; return this[name]; }
+		public void CrossFade(string name) { Play(name); }
+		public void CrossFade(string name, float fadeLength) { Play(name); }
+		public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name); }
+		public AnimationState CrossFadeQueued(string name) { return CrossFadeQueued(name, 0.3f, QueueMode.CompleteOthers); }
 		public AnimationState CrossFadeQueued(string name, float fadeLength) { return CrossFadeQueued(name, fadeLength, QueueMode.CompleteOthers); }
-		public AnimationState CrossFadeQueued(string name, float fadeLength, QueueMode queue) { playing = name; return this[name]; }
-		public void Blend(string name, float targetWeight, float fadeLength) { this[name].weight = targetWeight; }
-		public void Stop() { playing = null; }
+		public AnimationState CrossFadeQueued(string name, float fadeLength, QueueMode queue)
+		{
+			if (queue == QueueMode.PlayNow || !isPlaying) Play(name);
+			else queued = name;
+			return this[name];
+		}
+		string queued;
+		public void Blend(string name, float targetWeight, float fadeLength) { if (this[name] != null) this[name].weight = targetWeight; }
+		public void Stop() { playing = null; queued = null; }
 		public void Stop(string name) { if (playing == name) playing = null; }
-		public bool isPlaying { get { return playing != null; } }
-		public bool IsPlaying(string name) { return playing == name; }
+		public bool isPlaying { get { return IsPlaying(playing); } }
+		public bool IsPlaying(string name)
+		{
+			if (name == null || name != playing) return false;
+			AnimationState s = this[name];
+			if (s.wrapMode == WrapMode.Loop || wrapMode == WrapMode.Loop || Time.time < playStart + s.length / Math.Max(s.speed, 1e-3f)) return true;
+			playing = null;
+			if (queued != null) { string next = queued; queued = null; Play(next); return name == next; }
+			return false;
+		}
 		public void Sample() { }
 	}
 	public class Animator : Behaviour

@@ -47,8 +47,11 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			return Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-				.Where(c => type.IsInstanceOfType(c)).Cast<Object>().ToArray();
+			List<Object> found = Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => new Object[] { g }.Concat(g.components))
+				.Where(o => type.IsInstanceOfType(o) && !o.destroyed).ToList();
+			Array typed = Array.CreateInstance(type, found.Count);
+			for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
+			return (Object[])typed;
 		}
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 	}

@@ -159,6 +159,13 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static readonly HashSet<int> ignoredLayers = new HashSet<int>();
+		/// <summary>The project's layer collision matrix: colliders on these two layers never touch.</summary>
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			foreach (int key in new[] { layer1 * 32 + layer2, layer2 * 32 + layer1 })
+				if (ignore) ignoredLayers.Add(key); else ignoredLayers.Remove(key);
+		}
 		static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
 
 		static List<Collider> Colliders()
@@ -171,13 +178,7 @@ namespace UnityEngine
 			List<Rigidbody> bodies = Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).Where(b => !b.destroyed).ToList();
 			foreach (Rigidbody b in bodies)
 			{
-				Joint joint = b.GetComponent<Joint>();
-				if (joint != null && joint.connectedBody != null && !joint.connectedBody.destroyed)
-				{
-					b.velocity = joint.connectedBody.velocity;
-					b.force = b.torque = Vector3.zero;
-				}
-				if (b.isKinematic) { b.force = b.torque = Vector3.zero; continue; }
+				if (!Moves(b)) { b.force = b.torque = Vector3.zero; continue; }
 				if (b.useGravity) b.velocity += gravity * dt;
 				b.velocity += b.force / b.mass * dt;
 				b.angularVelocity += b.torque / b.mass * dt;
@@ -188,11 +189,33 @@ namespace UnityEngine
 				if ((b.constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
 				if ((b.constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
 				if ((b.constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
+				Sweep(b, v * dt);
 				b.transform.position += v * dt;
 				if (!b.freezeRotation && (b.constraints & RigidbodyConstraints.FreezeRotation) == 0 && b.angularVelocity.sqrMagnitude > 1e-8f)
 					b.transform.rotation = Quaternion.AngleAxis(b.angularVelocity.magnitude * dt * Mathf.Rad2Deg, b.angularVelocity) * b.transform.rotation;
 			}
 			Contacts();
+		}
+
+		// A body held by a joint stays where the joint holds it; a kinematic one moves only by script.
+		static bool Moves(Rigidbody b)
+		{
+			if (b == null || b.isKinematic) return false;
+			Joint joint = b.GetComponent<Joint>();
+			return joint == null || joint.connectedBody == null || joint.connectedBody.destroyed;
+		}
+		// A fast body is stopped at the first collider on its way, so that it touches it this step
+		// instead of passing through.
+		static void Sweep(Rigidbody b, Vector3 move)
+		{
+			Collider own = b.GetComponent<Collider>();
+			if (own == null || own.isTrigger || !own.enabled) return;
+			Bounds mine = own.bounds;
+			float size = Math.Min(mine.extents.x, Math.Min(mine.extents.y, mine.extents.z));
+			if (move.magnitude <= size) return;
+			RaycastHit hit;
+			if (Cast(mine.center, move, size, out hit, move.magnitude, -1, b.transform.root) && hit.distance > 0f)
+				b.transform.position += move.normalized * Math.Min(hit.distance + size * 0.5f, move.magnitude) - move;
 		}
 
 		static void Contacts()
@@ -206,7 +229,7 @@ namespace UnityEngine
 					Collider a = all[i], c = all[j];
 					Rigidbody ra = a.attachedRigidbody, rc = c.attachedRigidbody;
 					if (ra == null && rc == null) continue;
-					if (ra == rc) continue;
+					if (ra == rc || a.transform.root == c.transform.root || ignoredLayers.Contains(a.gameObject.layer * 32 + c.gameObject.layer)) continue;
 					Bounds ba = a.bounds, bc = c.bounds;
 					if (!Overlap(a, ba, c, bc)) continue;
 					Tuple<Collider, Collider> key = Tuple.Create(a, c);
@@ -260,7 +283,7 @@ namespace UnityEngine
 		// A moving body is pushed out of a static collider along the shallowest axis.
 		static void PushOut(Collider a, Rigidbody ra, Bounds ba, Collider c, Rigidbody rc, Bounds bc)
 		{
-			bool aMoves = ra != null && !ra.isKinematic, cMoves = rc != null && !rc.isKinematic;
+			bool aMoves = Moves(ra), cMoves = Moves(rc);
 			if (aMoves == cMoves) return;
 			Rigidbody body = aMoves ? ra : rc;
 			Bounds mine = aMoves ? ba : bc, other = aMoves ? bc : ba;
@@ -277,14 +300,14 @@ namespace UnityEngine
 			if (into < 0) body.velocity -= n * into;
 		}
 
-		static bool Cast(Vector3 origin, Vector3 direction, float radius, out RaycastHit hit, float maxDistance, int layerMask)
+		static bool Cast(Vector3 origin, Vector3 direction, float radius, out RaycastHit hit, float maxDistance, int layerMask, Transform ignoredRoot = null)
 		{
 			hit = new RaycastHit { distance = float.MaxValue };
 			direction = direction.normalized;
 			bool found = false;
 			foreach (Collider c in Colliders())
 			{
-				if (c.isTrigger || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				if (c.isTrigger || (layerMask & (1 << c.gameObject.layer)) == 0 || c.transform.root == ignoredRoot) continue;
 				Bounds b = c.bounds;
 				float t;
 				if (c.IsSphere ? RaySphere(origin, direction, b.center, b.extents.x + radius, out t) : RayBox(origin, direction, new Bounds(b.center, b.size + Vector3.one * radius * 2f), out t))

@@ -158,7 +158,8 @@ namespace UnityEngine
 			if (Engine.prefabs.TryGetValue(path, out o) && type.IsInstanceOfType(o)) return o;
 			if (type == typeof(TextAsset) || type == typeof(Object))
 			{
-				string file = Directory.Exists(Folder) ? Directory.GetFiles(Folder, path.Replace('/', Path.DirectorySeparatorChar) + ".*").FirstOrDefault() : null;
+				string full = Path.Combine(Folder, path), dir = Path.GetDirectoryName(full);
+				string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(full) + ".*").FirstOrDefault() : null;
 				if (file != null) return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) };
 				if (type == typeof(TextAsset)) return null;
 			}

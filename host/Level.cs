@@ -1,0 +1,281 @@
+// The game levels as their scenes hold them: the bridge, the waves and their enemies, the cannon under the headset, the HUD and its screens.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public const float BridgeZ = 20f, BridgeHalf = 28f;
+
+	// ---- prefabs every level shares ----------------------------------------------------
+	/// <summary>A blank effect that goes when its particles are done, as the art's particle prefabs do.</summary>
+	public static GameObject Effect(string path)
+	{
+		GameObject effect = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+		effect.AddComponent<ParticleSystem>();
+		effect.AddComponent<AutoDestructParticleSystem2>();
+		Engine.RegisterPrefab(path, effect);
+		return effect;
+	}
+	public static AudioClip[] Clips(string name) { return new[] { new AudioClip { name = name } }; }
+
+	static void RegisterLevelPrefabs()
+	{
+		Physics.IgnoreLayerCollision(9, 9);
+		Engine.Build(() =>
+		{
+			foreach (string line in Resources.Load<TextAsset>("cannon_info_db").text.Split('\n'))
+				if (line.EndsWith("/cannonball")) Ball(line);
+			GameObject missions = new GameObject("MissionsControlBootCampPrefab");
+			missions.AddComponent<MissionsControlBootCamp>();
+			Sprite("Notification", missions.transform, "notification", false).gameObject.AddComponent<Notification>();
+			Engine.RegisterPrefab(missions.name, missions);
+			Walker("NormalEnemy", 1, 1f);
+			Walker("FatEnemy", 2, 0.8f);
+			Walker("TallEnemy", 1, 1.2f);
+		});
+	}
+
+	/// <summary>A cannonball of a cannon set: a body the cannon launches, tagged as the hit rules look for it.</summary>
+	static void Ball(string path)
+	{
+		GameObject ball = new GameObject("cannonball");
+		ball.tag = "cannonball";
+		ball.layer = 10;
+		ball.AddComponent<SphereCollider>().radius = 0.5f;
+		ball.AddComponent<Rigidbody>().mass = 1f;
+		ball.AddComponent<AudioSource>();
+		ball.AddComponent<CannonballScript>().smokeParticle = Effect(path + "Smoke");
+		if (path.StartsWith("paintball")) ball.AddComponent<PaintballCannonballScript>().Color = Color.red;
+		Engine.RegisterPrefab(path, ball);
+	}
+
+	/// <summary>A walking enemy: a body that walks the bridge, its animation, and a ragdoll of limbs that take the hits.</summary>
+	static GameObject Walker(string name, int life, float speed)
+	{
+		GameObject enemy = new GameObject(name);
+		enemy.tag = "alive_enemy";
+		enemy.layer = 9;
+		Rigidbody body = enemy.AddComponent<Rigidbody>();
+		body.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ;
+		CapsuleCollider capsule = enemy.AddComponent<CapsuleCollider>();
+		capsule.radius = 0.4f; capsule.height = 1.8f; capsule.center = new Vector3(0, 0.9f, 0);
+		Animation anim = Go("Model", enemy.transform).AddComponent<Animation>();
+		foreach (string clip in new[] { "walk", "victory" }) anim.AddClip(new AnimationClip { name = clip }, clip);
+		anim.wrapMode = WrapMode.Loop;
+		GameObject hips = Limb("Hips", enemy.transform, new Vector3(0, 1f, 0), new Vector3(0.6f, 0.9f, 0.4f), BodyPartEnum.BODY);
+		Limb(name + "_head01", hips.transform, new Vector3(0, 0.75f, 0), new Vector3(0.4f, 0.4f, 0.4f), BodyPartEnum.HEAD);
+		Limb(name + "_legs", hips.transform, new Vector3(0, -0.7f, 0), new Vector3(0.5f, 0.6f, 0.4f), BodyPartEnum.LEGS);
+		Go("Splash", hips.transform).AddComponent<Splasher>();
+
+		EnemyScript script = enemy.AddComponent<EnemyScript>();
+		script.life = life; script.resilience = 5f; script.scoreValue = 10;
+		script.speed = 3f * speed; script.acceleration = 1f; script.anim_speed_factor = 0.5f;
+		script.disappearAfterVictoryTime = 2f; script.maxFlyingTime = 3f;
+		script.rootBone = hips;
+		script.soundEmitter = enemy.AddComponent<AudioSource>();
+		script.hitSounds = Clips("hit"); script.victorySounds = Clips("victory"); script.screamSounds = Clips("scream");
+		script.screamVelocity = 10f;
+		script.PropThemes = new EnemyBase.PropTheme[0];
+		script.smokeParticle = Effect("Effects/Smoke");
+		script.hitParticle = Effect("Effects/Hit");
+		script.sfxParticle = Effect("Effects/Sfx");
+		Engine.RegisterPrefab(name, enemy);
+		return enemy;
+	}
+	static GameObject Limb(string name, Transform parent, Vector3 at, Vector3 size, BodyPartEnum part)
+	{
+		GameObject limb = Go(name, parent);
+		limb.layer = 9;
+		limb.transform.localPosition = at;
+		limb.AddComponent<BoxCollider>().size = size;
+		limb.AddComponent<Rigidbody>().isKinematic = true;
+		if (parent.GetComponent<Rigidbody>() != null) limb.AddComponent<CharacterJoint>().connectedBody = parent.GetComponent<Rigidbody>();
+		limb.AddComponent<RagdollLimbHitRegister>().bodyPart = part;
+		return limb;
+	}
+
+	// ---- a level ------------------------------------------------------------------------
+	/// <summary>Waves that grow by two enemies a wave and draw from every enemy type the level has.</summary>
+	static WaveController.WaveInfo[] Waves(int types)
+	{
+		WaveController.WaveInfo[] waves = new WaveController.WaveInfo[31];
+		for (int i = 0; i < waves.Length; i++)
+		{
+			waves[i] = new WaveController.WaveInfo
+			{
+				numSpawnedEnemies = 3 + 2 * i, waveDuration = 6f + i, curveExponent = 1f,
+				speedMultiplierMin = 1f, speedMultiplierMax = 1f + i * 0.05f,
+				enemies = Enumerable.Range(0, types).Select(t => new WaveController.EnemySpawnInfo { gameObject = t, frequency = t == 0 ? 2f : 1f, maxInHistory = 3 }).ToArray(),
+			};
+		}
+		return waves;
+	}
+
+	static void BootCamp()
+	{
+		Level(new[] { "NormalEnemy", "FatEnemy", "TallEnemy" });
+	}
+
+	/// <summary>What every level's scene holds; returns the GameControl to add the level's own parts to.</summary>
+	static GameControl Level(string[] enemies)
+	{
+		Transform root = Go("UI Root").transform;
+		Localize(root);
+		Add<MissionsControl>("MissionsControl");
+
+		// the headset, its eye and the cannon under it
+		GameObject rig = Go("OVRCameraRig");
+		rig.transform.position = new Vector3(0, 4f, 0);
+		rig.AddComponent<OVRCameraRig>();
+		Transform eye = Go("RightEyeAnchor", rig.transform).transform;
+		rig.GetComponent<OVRCameraRig>().rightEyeAnchor = eye;
+		Camera camera = eye.gameObject.AddComponent<Camera>();
+		camera.tag = "MainCamera";
+		GameObject cannonObject = Go("Cannon", eye);
+		cannonObject.transform.localPosition = new Vector3(0, -0.6f, 0.4f);
+		Go("FlashBomb", cannonObject.transform).AddComponent<MeshRenderer>();
+		cannonObject.AddComponent<AudioSource>();
+		CannonScript cannon = cannonObject.AddComponent<CannonScript>();
+		cannon.cannonInfoTextAsset = Resources.Load<TextAsset>("cannon_info_db");
+		cannon.poolSize = 6; cannon.launch_offset = 1.5f;
+		cannon.LoopingSoundSource = Go("Loop", cannonObject.transform).AddComponent<AudioSource>();
+
+		// the bridge across the view, from the enemies' side (+x) to the target (-x)
+		Rigidbody start = Go("Bridge").AddComponent<Rigidbody>();
+		start.transform.position = new Vector3(BridgeHalf, 0, BridgeZ);
+		start.isKinematic = true;
+		Rigidbody end = Go("BridgeEnd").AddComponent<Rigidbody>();
+		end.transform.position = new Vector3(-BridgeHalf, 0, BridgeZ);
+		end.isKinematic = true;
+		BridgeCreator bridge = start.gameObject.AddComponent<BridgeCreator>();
+		bridge.end_point = end.transform; bridge.num_segments = 14; bridge.width = 4f; bridge.thickness = 0.5f; bridge.bridge_mass = 10f;
+		bridge.planksMesh = new GameObject("Planks"); Engine.RegisterPrefab("Planks", bridge.planksMesh);
+		bridge.rope_width = 0.1f; bridge.rope_distance = 2f;
+		BoxCollider target = Go("EnemyTarget").AddComponent<BoxCollider>();
+		target.tag = "enemy_target";
+		target.isTrigger = true;
+		target.size = new Vector3(2f, 8f, 8f);
+		target.transform.position = new Vector3(-BridgeHalf + 3f, 2f, BridgeZ);
+		Transform waypoint = Go("TargetWaypoint").transform;
+		waypoint.position = new Vector3(-BridgeHalf - 4f, 0, BridgeZ);
+		BoxCollider water = Go("Water").AddComponent<BoxCollider>();
+		water.tag = "water"; water.isTrigger = true; water.size = new Vector3(200f, 2f, 200f);
+		water.transform.position = new Vector3(0, -4f, BridgeZ);
+		water.gameObject.AddComponent<ZeraCombo>();
+
+		// the waves
+		WaveController waves = Add<WaveController>("WaveController");
+		waves.transform.position = new Vector3(BridgeHalf - 1f, 3f, BridgeZ);
+		waves.transform.rotation = Quaternion.Euler(0, -90f, 0);
+		waves.enemyPrefabs = enemies.Select(e => (GameObject)Resources.Load(e)).ToArray();
+		waves.waves = Waves(enemies.Length);
+		waves.bridge = bridge; waves.targetWaypoint = waypoint;
+		waves.numIntroEnemies = 2; waves.initialDelay = 1f; waves.historySize = 5;
+		waves.WaveCompleteSound = new AudioClip();
+
+		// the HUD and the screens over it
+		Transform ui = Go("Camera", root).transform;
+		Transform hud = Go("HUD", ui, false).transform;
+		Transform powerUps = Go("PowerUps", hud).transform;
+		for (int i = 1; i <= GameControl.MAX_POWERUP_SLOTS; i++) Sprite("PowerUp", Go("" + i, powerUps, i <= 3).transform, "");
+		Transform life = Go("Life", hud).transform;
+		for (int i = 1; i <= 3; i++) Sprite("" + i, life, "life");
+		Label("Label", life);
+		Label("Label", Go("Score", hud).transform, "000000");
+		HudController hudController = hud.gameObject.AddComponent<HudController>();
+		hudController.coin = hud.gameObject.AddComponent<UIPlaySound>();
+		UILabel headshot = Label("Headshot", hud);
+		headshot.gameObject.AddComponent<getLabel>().s = "INGAME_HEADSHOT";
+		headshot.gameObject.AddComponent<DestroyHeadShotMsg>();
+		headshot.gameObject.SetActive(false);
+		hudController.headshotMsgTf = headshot.transform;
+
+		Transform labels = Go("Labels", ui).transform;
+		UILabel go = Label("GO", labels);
+		go.gameObject.AddComponent<getLabel>().s = "INGAME_GO";
+		go.gameObject.AddComponent<UIPlaySound>();
+		go.gameObject.AddComponent<LabelDisappearRoutine>();
+		go.gameObject.SetActive(false);
+		UILabel gameOverLabel = Label("GameOverLabel", labels);
+		gameOverLabel.gameObject.AddComponent<getLabel>().s = "INGAME_GAME_OVER";
+		gameOverLabel.gameObject.SetActive(false);
+		GameObject nextWave = Go("NextWave", labels, false);
+		Label("Label", nextWave.transform).gameObject.AddComponent<getLabel>().s = "INGAME_STORE_GET_READY";
+		nextWave.AddComponent<NextWave>();
+		GameObject endWave = Go("EndWave", labels, false);
+		Label("Label", endWave.transform).gameObject.AddComponent<getLabel>().s = "INGAME_WAVE_COMPLETE";
+		endWave.AddComponent<EndWave>();
+
+		GameObject missions = Missions(ui);
+		PauseScreen pause = Add<PauseScreen>("Pause", hud);
+		pause.ms = missions.GetComponent<MissionsScreen>();
+		Button("PauseButton", hud, pause, "pauseGame");
+		Transform gameOver = GameOver(ui);
+		GameObject store = Go("Store", ui, false);
+		Go("FirstScreen", store.transform, false);
+		store.AddComponent<StoreInit>();
+		GameObject reward = Go("RewardScreen", ui, false);
+
+		PauseControl pauseControl = Add<PauseControl>("PauseControl");
+		pauseControl.hideHud = hud;
+
+		// the game itself
+		GameObject gameObject = Go("GameControl");
+		gameObject.AddComponent<AudioSource>();
+		MusicControl music = gameObject.AddComponent<MusicControl>();
+		music.GameMusicAudioSource = Go("GameMusic", gameObject.transform).AddComponent<AudioSource>();
+		music.IngameStoreMusicAudioSource = Go("StoreMusic", gameObject.transform).AddComponent<AudioSource>();
+		GameControl game = gameObject.AddComponent<GameControl>();
+		game.cannon = cannon; game.waveController = waves; game.OVRCamera = camera;
+		game.pause = pause.transform; game.gameOverScreen = gameOver; game.gameOverLabel = gameOverLabel.transform;
+		game.Store = store.transform; game.RewardScreen = reward.transform;
+		game.NextWave = nextWave; game.EndWave = endWave;
+		game.powerupList = new GameObject[0]; game.cratePowerupList = new GameObject[0];
+		return game;
+	}
+
+	/// <summary>The missions panel: the scene opens on it, paused; Play starts the match.</summary>
+	static GameObject Missions(Transform ui)
+	{
+		GameObject panel = Go("Missions", ui);
+		panel.AddComponent<UIPlaySound>();
+		Transform texts = Go("Labels", panel.transform).transform;
+		Transform list = Go("Missions", texts).transform;
+		for (int i = 1; i <= 3; i++) Label("" + i, list);
+		Label("Level", texts);
+		Transform sprites = Go("Sprites", panel.transform).transform;
+		Transform number = Go("Number", sprites).transform;
+		for (int i = 1; i <= 3; i++)
+		{
+			UISprite n = Sprite("" + i, number, "indicador_missions");
+			Label("Label", n.transform);
+			Sprite("Sprite", n.transform, "check", false);
+		}
+		Add<UI2DSprite>("Frente", Go("LevelBar", sprites).transform);
+		Transform buttons = Go("Buttons", panel.transform).transform;
+		MissionsScreen screen = panel.AddComponent<MissionsScreen>();
+		sceneController hide = Add<sceneController>("PlaySwap", buttons);
+		hide.oldGO = panel;
+		UIButton play = Button("Play", buttons, screen, "startGame");
+		play.onClick.Add(new EventDelegate(hide, "deactivateGO"));
+		screen.PlayButton = play.transform;
+		SceneButton("Back", buttons, "MainMenu").gameObject.SetActive(false);
+		return panel;
+	}
+
+	static Transform GameOver(Transform ui)
+	{
+		GameObject screen = Go("GameOver", ui, false);
+		Transform labels = Go("Labels", screen.transform).transform;
+		foreach (string name in new[] { "Score", "Wave", "CoinsAcquired" }) Label(name, labels);
+		GameOverScreen script = screen.AddComponent<GameOverScreen>();
+		script.FirstScore = Label("FirstScore", labels);
+		script.SecondScore = Label("SecondScore", labels);
+		script.ThirdScore = Label("ThirdScore", labels);
+		UIButton again = Button("PlayAgain", screen.transform, script, "playAgain");
+		again.onClick.Add(new EventDelegate(Add<sceneController>("Reload", screen.transform), "ReloadScene"));
+		SceneButton("MainMenu", screen.transform, "MainMenu");
+		return screen.transform;
+	}
+}
