@@ -114,7 +114,39 @@ public static partial class Scenes
 
 	static void BootCamp()
 	{
-		Level(new[] { "NormalEnemy", "FatEnemy", "TallEnemy" });
+		GameControl game = Level(new[] { "NormalEnemy", "FatEnemy", "TallEnemy" }.Concat(SpecialEnemies("default")).ToArray());
+
+		// the tank behind the bridge, fired by hitting the trigger that is up, and the general beside the cannon
+		Tank tank = Add<Tank>("Tank");
+		tank.transform.position = new Vector3(0, 0, BridgeZ + 25f);
+		Animation fire = tank.gameObject.AddComponent<Animation>();
+		fire.AddClip(new AnimationClip { name = "fire", length = 1.5f }, "fire");
+		tank.gameObject.AddComponent<AudioSource>();
+		tank.ParticleSystem = Go("Flash", tank.transform).AddComponent<ParticleSystem>();
+		tank.BallOrigin = Go("BallOrigin", tank.transform).transform;
+		tank.BallSpawn = Go("BallSpawn", tank.transform).transform;
+		tank.BallSpawn.localPosition = new Vector3(0, 3f, -3f);
+		tank.BallOrigin.localPosition = new Vector3(0, 3.4f, 0);
+		tank.CannonballPrefab = (GameObject)Resources.Load("default_set/cannonball");
+		tank.SmokePrefab = (GameObject)Resources.Load("Effects/Smoke");
+		TankTrigger[] triggers = new TankTrigger[2];
+		for (int i = 0; i < 2; i++)
+		{
+			triggers[i] = Add<TankTrigger>("TankTrigger" + (i + 1));
+			triggers[i].transform.position = new Vector3(i == 0 ? 12f : -12f, 6f, BridgeZ + 10f);
+			triggers[i].gameObject.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 1f);
+			triggers[i].Tank = tank;
+			triggers[i].HitSound = new AudioClip();
+		}
+		triggers[0].OtherTankTriggers = new[] { triggers[1] };
+		triggers[1].OtherTankTriggers = new[] { triggers[0] };
+		General general = Add<General>("General");
+		general.transform.position = new Vector3(-4f, 0, 6f);
+		general.gameObject.AddComponent<BoxCollider>().size = new Vector3(1f, 4f, 1f);
+		general.AnimatedObject = general.gameObject.AddComponent<Animation>();
+		foreach (string clip in new[] { "idle", "orders", "hit" }) general.AnimatedObject.AddClip(new AnimationClip { name = clip }, clip);
+		general.OrdersSounds = Clips("orders");
+		general.HitSounds = Clips("hit");
 	}
 
 	/// <summary>What every level's scene holds; returns the GameControl to add the level's own parts to.</summary>
@@ -212,10 +244,8 @@ public static partial class Scenes
 		pause.ms = missions.GetComponent<MissionsScreen>();
 		Button("PauseButton", hud, pause, "pauseGame");
 		Transform gameOver = GameOver(ui);
-		GameObject store = Go("Store", ui, false);
-		Go("FirstScreen", store.transform, false);
-		store.AddComponent<StoreInit>();
-		GameObject reward = Go("RewardScreen", ui, false);
+		GameObject store = Store(ui);
+		GameObject reward = Reward(ui);
 
 		PauseControl pauseControl = Add<PauseControl>("PauseControl");
 		pauseControl.hideHud = hud;
@@ -231,7 +261,8 @@ public static partial class Scenes
 		game.pause = pause.transform; game.gameOverScreen = gameOver; game.gameOverLabel = gameOverLabel.transform;
 		game.Store = store.transform; game.RewardScreen = reward.transform;
 		game.NextWave = nextWave; game.EndWave = endWave;
-		game.powerupList = new GameObject[0]; game.cratePowerupList = new GameObject[0];
+		PowerUps(game, ui);
+		Gaze(game, ui);
 		return game;
 	}
 
