@@ -10,6 +10,7 @@ public static partial class Scenes
 		Engine.RegisterScene("Loading", () => LoadingScene(false));
 		Engine.RegisterScene("Loading1", () => LoadingScene(false));
 		Engine.RegisterScene("MainMenu", MainMenu);
+		Engine.RegisterScene("MainMenu1", MainMenu1);
 		Engine.RegisterScene("default", BootCamp);
 		RegisterLevelPrefabs();
 	}
