@@ -21,7 +21,8 @@ public static partial class Scenes
 
 	static void RegisterLevelPrefabs()
 	{
-		Physics.IgnoreLayerCollision(9, 9);
+		// the layer matrix: walkers (8) and their limbs (9) pass through each other, and balls (10) hit the limbs, not the walking body
+		foreach (int[] pair in new[] { new[] { 8, 8 }, new[] { 8, 9 }, new[] { 9, 9 }, new[] { 8, 10 } }) Physics.IgnoreLayerCollision(pair[0], pair[1]);
 		Engine.Build(() =>
 		{
 			foreach (string line in Resources.Load<TextAsset>("cannon_info_db").text.Split('\n'))
@@ -42,7 +43,7 @@ public static partial class Scenes
 		GameObject ball = new GameObject("cannonball");
 		ball.tag = "cannonball";
 		ball.layer = 10;
-		ball.AddComponent<SphereCollider>().radius = 0.5f;
+		ball.AddComponent<SphereCollider>().radius = 0.2f;
 		ball.AddComponent<Rigidbody>().mass = 1f;
 		ball.AddComponent<AudioSource>();
 		ball.AddComponent<CannonballScript>().smokeParticle = Effect(path + "Smoke");
@@ -55,7 +56,7 @@ public static partial class Scenes
 	{
 		GameObject enemy = new GameObject(name);
 		enemy.tag = "alive_enemy";
-		enemy.layer = 9;
+		enemy.layer = 8;
 		Rigidbody body = enemy.AddComponent<Rigidbody>();
 		body.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ;
 		CapsuleCollider capsule = enemy.AddComponent<CapsuleCollider>();
@@ -64,7 +65,7 @@ public static partial class Scenes
 		foreach (string clip in new[] { "walk", "victory" }) anim.AddClip(new AnimationClip { name = clip }, clip);
 		anim.wrapMode = WrapMode.Loop;
 		GameObject hips = Limb("Hips", enemy.transform, new Vector3(0, 1f, 0), new Vector3(0.6f, 0.9f, 0.4f), BodyPartEnum.BODY);
-		Limb(name + "_head01", hips.transform, new Vector3(0, 0.75f, 0), new Vector3(0.4f, 0.4f, 0.4f), BodyPartEnum.HEAD);
+		Limb(name + "_head01", hips.transform, new Vector3(0, 0.8f, 0), new Vector3(0.5f, 0.5f, 0.5f), BodyPartEnum.HEAD);
 		Limb(name + "_legs", hips.transform, new Vector3(0, -0.7f, 0), new Vector3(0.5f, 0.6f, 0.4f), BodyPartEnum.LEGS);
 		Go("Splash", hips.transform).AddComponent<Splasher>();
 
@@ -115,6 +116,7 @@ public static partial class Scenes
 	static void BootCamp()
 	{
 		GameControl game = Level(new[] { "NormalEnemy", "FatEnemy", "TallEnemy" }.Concat(SpecialEnemies("default")).ToArray());
+		OneKindWaves(game.waveController);
 
 		// the tank behind the bridge, fired by hitting the trigger that is up, and the general beside the cannon
 		Tank tank = Add<Tank>("Tank");
@@ -210,7 +212,7 @@ public static partial class Scenes
 		Transform ui = Go("Camera", root).transform;
 		Transform hud = Go("HUD", ui, false).transform;
 		Transform powerUps = Go("PowerUps", hud).transform;
-		for (int i = 1; i <= GameControl.MAX_POWERUP_SLOTS; i++) Sprite("PowerUp", Go("" + i, powerUps, i <= 3).transform, "");
+		for (int i = 1; i <= GameControl.MAX_POWERUP_SLOTS; i++) Sprite("PowerUp", Sprite("" + i, powerUps, "slot", i <= 3).transform, "");
 		Transform life = Go("Life", hud).transform;
 		for (int i = 1; i <= 3; i++) Sprite("" + i, life, "life");
 		Label("Label", life);

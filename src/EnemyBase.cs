@@ -537,7 +537,6 @@ public class EnemyBase : MonoBehaviour
 			Destroy(part, 6.0f);
 			
 			disappear(false);
-			StoreInfo.Get().AddCoins(10, true);
 			HudController.instance.UpdateMoney(10);
 			HudController.instance.coin.Play();
             

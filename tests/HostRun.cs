@@ -18,6 +18,7 @@ public sealed class HostRun : IDisposable
 		};
 		start.Environment["PLAYERPREFS_FILE"] = PrefsFile;
 		start.Environment["LANG"] = lang;
+		start.Environment["RANDOM_SEED"] = "1";
 		using (Process p = Process.Start(start))
 		{
 			p.ErrorDataReceived += (s, e) => { };

@@ -45,6 +45,22 @@ namespace UnityEngine
 		}
 		public static IEnumerable<GameObject> SceneRoots() { return roots.Where(g => !g.destroyed).ToList(); }
 		internal static IEnumerable<GameObject> SceneObjects() { return SceneRoots().SelectMany(r => r.transform.Walk()).Select(t => t.gameObject); }
+		/// <summary>The active objects of the scene, in hierarchy order.</summary>
+		internal static List<GameObject> ActiveObjects()
+		{
+			List<GameObject> found = new List<GameObject>();
+			Stack<Transform> todo = new Stack<Transform>();
+			for (int i = roots.Count - 1; i >= 0; i--) todo.Push(roots[i].transform);
+			while (todo.Count > 0)
+			{
+				Transform t = todo.Pop();
+				GameObject g = t.gameObject;
+				if (g.destroyed || !g.activeSelfValue) continue;
+				found.Add(g);
+				for (int i = t.children.Count - 1; i >= 0; i--) todo.Push(t.children[i]);
+			}
+			return found;
+		}
 		static bool InScene(GameObject go) { return roots.Contains(go.transform.root.gameObject); }
 
 		public static void LoadScene(string name, bool additive)
@@ -329,7 +345,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Live()
 		{
-			return SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>())
+			return ActiveObjects().SelectMany(g => g.components.OfType<MonoBehaviour>())
 				.Where(b => b.enabled && b.awoken && !b.destroyed).ToList();
 		}
 		static void Each(List<MonoBehaviour> list, string message)

@@ -103,7 +103,10 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public string name;
-		public float speed = 1f, time, weight, length = 1f, normalizedTime;
+		public float speed = 1f, time, weight, length = 1f;
+		float normalizedFrom, normalizedSince;
+		/// <summary>How far the clip has played, as a share of its length: runs on with game time at the state's speed from where it was set.</summary>
+		public float normalizedTime { get { return normalizedFrom + (Time.time - normalizedSince) * speed / length; } set { normalizedFrom = value; normalizedSince = Time.time; } }
 		public bool enabled;
 		public WrapMode wrapMode;
 		public AnimationClip clip;
@@ -207,7 +210,16 @@ namespace UnityEngine
 		public RenderTexture targetTexture;
 		public int cullingMask = -1;
 		public Color backgroundColor;
-		public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); } }
+		static readonly List<Camera> cameras = new List<Camera>();
+		public Camera() { cameras.Add(this); }
+		public static Camera main
+		{
+			get
+			{
+				cameras.RemoveAll(c => c.destroyed);
+				return cameras.FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera") && c.gameObject.activeInHierarchy && c.transform.root.gameObject.isPrefab == false);
+			}
+		}
 		public Ray ScreenPointToRay(Vector3 p)
 		{
 			float aspect = (float)Screen.width / Screen.height, tan = Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);

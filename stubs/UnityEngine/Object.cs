@@ -47,7 +47,7 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			List<Object> found = Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => new Object[] { g }.Concat(g.components))
+			List<Object> found = Engine.ActiveObjects().SelectMany(g => new Object[] { g }.Concat(g.components))
 				.Where(o => type.IsInstanceOfType(o) && !o.destroyed).ToList();
 			Array typed = Array.CreateInstance(type, found.Count);
 			for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
@@ -185,7 +185,7 @@ namespace UnityEngine
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
-			return Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+			return Engine.ActiveObjects().Where(g => g.tag == tag).ToArray();
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }

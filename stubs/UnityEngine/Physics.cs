@@ -170,16 +170,18 @@ namespace UnityEngine
 
 		static List<Collider> Colliders()
 		{
-			return Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList();
+			return Engine.ActiveObjects().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList();
 		}
 
 		internal static void Step(float dt)
 		{
-			List<Rigidbody> bodies = Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).Where(b => !b.destroyed).ToList();
+			List<Rigidbody> bodies = Engine.ActiveObjects().SelectMany(g => g.components.OfType<Rigidbody>()).Where(b => !b.destroyed).ToList();
 			foreach (Rigidbody b in bodies)
 			{
 				if (!Moves(b)) { b.force = b.torque = Vector3.zero; continue; }
 				if (b.useGravity) b.velocity += gravity * dt;
+				ConstantForce push = b.GetComponent<ConstantForce>();
+				if (push != null && push.enabled) b.force += push.force + b.transform.TransformDirection(push.relativeForce);
 				b.velocity += b.force / b.mass * dt;
 				b.angularVelocity += b.torque / b.mass * dt;
 				b.force = b.torque = Vector3.zero;
@@ -202,6 +204,11 @@ namespace UnityEngine
 		{
 			if (b == null || b.isKinematic) return false;
 			Joint joint = b.GetComponent<Joint>();
+			// Of two jointed bodies the upper one in the hierarchy moves and carries the lower (a ragdoll's
+			// root bone, once it is the enemy's parent, carries the enemy; a body carries its parachute).
+			if (joint != null && joint.connectedBody != null && joint.connectedBody.transform.IsChildOf(b.transform)) joint = null;
+			for (Transform t = b.transform.parent; t != null; t = t.parent)
+				if (t.GetComponents<Joint>().Any(j => j.connectedBody == b)) return false;
 			return joint == null || joint.connectedBody == null || joint.connectedBody.destroyed;
 		}
 		// A fast body is stopped at the first collider on its way, so that it touches it this step
@@ -214,23 +221,26 @@ namespace UnityEngine
 			float size = Math.Min(mine.extents.x, Math.Min(mine.extents.y, mine.extents.z));
 			if (move.magnitude <= size) return;
 			RaycastHit hit;
-			if (Cast(mine.center, move, size, out hit, move.magnitude, -1, b.transform.root) && hit.distance > 0f)
+			if (Cast(mine.center, move, size, out hit, move.magnitude, -1, own))
 				b.transform.position += move.normalized * Math.Min(hit.distance + size * 0.5f, move.magnitude) - move;
 		}
 
 		static void Contacts()
 		{
 			List<Collider> all = Colliders();
+			Rigidbody[] bodies = all.Select(c => c.attachedRigidbody).ToArray();
+			Transform[] roots = all.Select(c => c.transform.root).ToArray();
+			Bounds[] bounds = all.Select(c => c.bounds).ToArray();
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			List<Action> messages = new List<Action>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], c = all[j];
-					Rigidbody ra = a.attachedRigidbody, rc = c.attachedRigidbody;
+					Rigidbody ra = bodies[i], rc = bodies[j];
 					if (ra == null && rc == null) continue;
-					if (ra == rc || a.transform.root == c.transform.root || ignoredLayers.Contains(a.gameObject.layer * 32 + c.gameObject.layer)) continue;
-					Bounds ba = a.bounds, bc = c.bounds;
+					if (ra == rc || roots[i] == roots[j] || ignoredLayers.Contains(a.gameObject.layer * 32 + c.gameObject.layer)) continue;
+					Bounds ba = bounds[i], bc = bounds[j];
 					if (!Overlap(a, ba, c, bc)) continue;
 					Tuple<Collider, Collider> key = Tuple.Create(a, c);
 					now.Add(key);
@@ -280,7 +290,8 @@ namespace UnityEngine
 			}
 			return ba.Intersects(bc);
 		}
-		// A moving body is pushed out of a static collider along the shallowest axis.
+		const float Bounciness = 0.3f;
+		// A moving body is pushed out of a static collider along the shallowest axis, and bounces off it.
 		static void PushOut(Collider a, Rigidbody ra, Bounds ba, Collider c, Rigidbody rc, Bounds bc)
 		{
 			bool aMoves = Moves(ra), cMoves = Moves(rc);
@@ -297,21 +308,23 @@ namespace UnityEngine
 			body.transform.position += push;
 			Vector3 n = push.normalized;
 			float into = Vector3.Dot(body.velocity, n);
-			if (into < 0) body.velocity -= n * into;
+			if (into < 0) body.velocity -= n * into * (1f + Bounciness);
 		}
 
-		static bool Cast(Vector3 origin, Vector3 direction, float radius, out RaycastHit hit, float maxDistance, int layerMask, Transform ignoredRoot = null)
+		/// <summary>What a ray or a sphere meets first; a sweep of a body's own collider skips what it already touches and what the layer matrix keeps apart.</summary>
+		static bool Cast(Vector3 origin, Vector3 direction, float radius, out RaycastHit hit, float maxDistance, int layerMask, Collider sweeping = null)
 		{
 			hit = new RaycastHit { distance = float.MaxValue };
 			direction = direction.normalized;
 			bool found = false;
 			foreach (Collider c in Colliders())
 			{
-				if (c.isTrigger || (layerMask & (1 << c.gameObject.layer)) == 0 || c.transform.root == ignoredRoot) continue;
+				if (c.isTrigger || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				if (sweeping != null && (c.transform.root == sweeping.transform.root || ignoredLayers.Contains(c.gameObject.layer * 32 + sweeping.gameObject.layer))) continue;
 				Bounds b = c.bounds;
 				float t;
 				if (c.IsSphere ? RaySphere(origin, direction, b.center, b.extents.x + radius, out t) : RayBox(origin, direction, new Bounds(b.center, b.size + Vector3.one * radius * 2f), out t))
-					if (t <= maxDistance && t < hit.distance)
+					if (t <= maxDistance && t < hit.distance && (sweeping == null || t > 0f))
 					{
 						Vector3 p = origin + direction * t;
 						hit = new RaycastHit { collider = c, distance = t, point = p, normal = (p - b.center).normalized };
