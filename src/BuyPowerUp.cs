@@ -39,13 +39,21 @@ public class BuyPowerUp : MonoBehaviour {
 		{
 			if(item.id.Equals(powerId))
 			{
-				if(StoreInfo.Get().coinBalance >= item.price)
+				// A slot is bought, not queued; its price doubles with each slot owned.
+				int price = item.id == "powerup_slot" ? StoreInfo.Get().GetPowerupSlotPrice() : item.price;
+				if(StoreInfo.Get().coinBalance >= price)
 				{
 					bool foundSlot = false;
+					if(item.id == "powerup_slot" && StoreInfo.Get().availablePowerupSlots < GameControl.MAX_POWERUP_SLOTS) {
+						StoreInfo.Get().availablePowerupSlots++;
+						StoreInfo.Get().coinBalance -= price;
+						PowerUpsBox.instance.UpdatePowerUpsBox();
+						foundSlot = true;
+					}
 
 					// Only the first availablePowerupSlots indices are searched, so locked slots
 					// are never filled.
-					for(int i=0; i < StoreInfo.Get().availablePowerupSlots; ++i) {
+					for(int i=0; i < StoreInfo.Get().availablePowerupSlots && item.id != "powerup_slot"; ++i) {
 						if(StoreInfo.Get().GetPowerupQueue(i) == null) {
 							StoreInfo.Get().SetPowerupQueue(i, item.id);
 
@@ -77,7 +85,7 @@ public class BuyPowerUp : MonoBehaviour {
 				}else{
 					// The shortfall is the item price minus the current balance, for example 300 -
 					// 120 = 120 + 60, giving 180 missing coins.
-					Notificator.FindChild("Label").GetComponent<UILabel>().text = Localization.Get("NOT_ENOUGH_COINS_TEXT").Replace("{missingCoins}", (item.price-StoreInfo.Get().coinBalance).ToString());
+					Notificator.FindChild("Label").GetComponent<UILabel>().text = Localization.Get("NOT_ENOUGH_COINS_TEXT").Replace("{missingCoins}", (price-StoreInfo.Get().coinBalance).ToString());
 					Notificator.gameObject.SetActive(true);
 					transform.parent.parent.gameObject.SetActive(false);
 				}

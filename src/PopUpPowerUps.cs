@@ -37,7 +37,7 @@ public class PopUpPowerUps : MonoBehaviour {
 		{
 			if(item.id.Equals(powerId))
 			{
-				popup.FindChild("Buttons").FindChild("Buy").GetComponentInChildren<UILabel>().text = item.price.ToString();
+				popup.FindChild("Buttons").FindChild("Buy").GetComponentInChildren<UILabel>().text = (item.id == "powerup_slot" ? StoreInfo.Get().GetPowerupSlotPrice() : item.price).ToString();
 				break;
 			}
 		}

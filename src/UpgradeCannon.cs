@@ -56,19 +56,19 @@ public class UpgradeCannon : MonoBehaviour {
 
 				// The live cannon only changes when the upgraded cannon is the equipped one.
 				if(StoreInfo.Get().equippedCannon.Equals(cannon)) {
-					GameControl.instance.cannon.strenghtBall=getUpgradeLevelStrenght ()+1;
+					GameControl.instance.cannon.strenghtBall=getUpgradeLevelStrenght ()+c.cannons[idCannon].upgrades[0].strenght;
 				}
 			} else if (this.transform.name.Contains("Speed")){
 				PlayerPrefs.SetInt ("cannonUpgradeLevel_speed_" + cannon, getUpgradeLevelSpeed () + 1);
 
 				if(StoreInfo.Get().equippedCannon.Equals(cannon)) {
-					GameControl.instance.cannon.speedBall=getUpgradeLevelSpeed ()+1;
+					GameControl.instance.cannon.speedBall=getUpgradeLevelSpeed ()+c.cannons[idCannon].upgrades[0].speed;
 				}
 			} else if (this.transform.name.Contains("Critical")){
 				PlayerPrefs.SetInt ("cannonUpgradeLevel_critical_" + cannon, getUpgradeLevelCritical () + 1);
 
 				if(StoreInfo.Get().equippedCannon.Equals(cannon)) {
-					GameControl.instance.cannon.criticalHit=getUpgradeLevelCritical ()+1;
+					GameControl.instance.cannon.criticalHit=getUpgradeLevelCritical ()+c.cannons[idCannon].upgrades[0].critical;
 				}
 			}
 			
@@ -80,10 +80,12 @@ public class UpgradeCannon : MonoBehaviour {
 			transform.parent.parent.parent.gameObject.SetActive(false); //popup off
 		}
 		
-		// Copies the shown cannon's levels into the global keys, even when the purchase failed.
-		PlayerPrefs.SetInt("speedBall", PlayerPrefs.GetInt("cannonUpgradeLevel_speed_"+cannon,0));
-		PlayerPrefs.SetInt("strenghtBall", PlayerPrefs.GetInt("cannonUpgradeLevel_strenght_"+cannon,0));
-		PlayerPrefs.SetInt("criticalHit", PlayerPrefs.GetInt("cannonUpgradeLevel_critical_"+cannon,0));
+		// Saves the equipped cannon's levels (base plus bought, as SelectCannons does) for CannonScript,
+		// which applies them, the launch force too, at once.
+		PlayerPrefs.SetInt("speedBall", GameControl.instance.cannon.speedBall);
+		PlayerPrefs.SetInt("strenghtBall", GameControl.instance.cannon.strenghtBall);
+		PlayerPrefs.SetInt("criticalHit", GameControl.instance.cannon.criticalHit);
+		GameControl.instance.cannon.ReinitCannon();
 
 		GameAnalyticsSDK.GA_Design.NewEvent(cannon+"Strenght", GameControl.instance.cannon.strenghtBall);	//analytics
 		GameAnalyticsSDK.GA_Design.NewEvent(cannon+"Speed", GameControl.instance.cannon.speedBall);	//analytics
