@@ -20,13 +20,8 @@ public class RewardScreen : MonoBehaviour {
 
 	public RewardsInfo rewardsInfo;
 
-	// Use this for initialization
-	void Start () {
-		// Both Start and OnEnable call init, so the first activation runs it twice and grants the
-		// reward twice, because FindRewards gives it as well as showing it.
-		init();
-	}
-
+	// Every showing, the first included, runs init once here; FindRewards gives the reward as
+	// well as showing it.
 	void OnEnable () {	
 		init();
 	}
