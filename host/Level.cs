@@ -116,7 +116,7 @@ public static partial class Scenes
 	static void BootCamp()
 	{
 		GameControl game = Level(new[] { "NormalEnemy", "FatEnemy", "TallEnemy" }.Concat(SpecialEnemies("default")).ToArray());
-		OneKindWaves(game.waveController);
+		SpecialWaves(game.waveController);
 
 		// the tank behind the bridge, fired by hitting the trigger that is up, and the general beside the cannon
 		Tank tank = Add<Tank>("Tank");

@@ -52,6 +52,7 @@ public class SleepyEnemy : MonoBehaviour {
 				// Each sleeper adds one control slower; waking and dying each remove one, so the
 				// count returns to zero.
 				GameControl.instance.cannon.NumControlSlowers++;
+				if (cannon.SleepyOverlay != null) cannon.SleepyOverlay.SetActive(true);
 
                 zzzInstance = (GameObject)Instantiate(zzzPrefab);
                 Transform zzzTransform = zzzInstance.transform;

@@ -9,6 +9,9 @@ public sealed class HostRun : IDisposable
 
 	public HostRun(params string[] prefs) { File.WriteAllLines(PrefsFile, prefs); }
 
+	/// <summary>The host's own knobs, e.g. WAVE_ENEMY (every wave of the level holds only that enemy).</summary>
+	public readonly System.Collections.Generic.Dictionary<string, string> Env = new System.Collections.Generic.Dictionary<string, string>();
+
 	/// <summary>Everything the host printed for these commands; the first scene is FirstScreen unless named.</summary>
 	public string Run(string commands, string scene = null, string lang = "en_US.UTF-8")
 	{
@@ -19,6 +22,7 @@ public sealed class HostRun : IDisposable
 		start.Environment["PLAYERPREFS_FILE"] = PrefsFile;
 		start.Environment["LANG"] = lang;
 		start.Environment["RANDOM_SEED"] = "1";
+		foreach (var knob in Env) start.Environment[knob.Key] = knob.Value;
 		using (Process p = Process.Start(start))
 		{
 			p.ErrorDataReceived += (s, e) => { };
