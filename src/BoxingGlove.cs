@@ -8,6 +8,10 @@ public class BoxingGlove : MonoBehaviour {
 	public GameObject glove;
 	public GameObject smoke;
 	
+	void Start() {
+		StartCoroutine(DoFiringSequence());
+	}
+	
 	public IEnumerator DoFiringSequence() {
 		Arm();
 		Instantiate(smoke, glove.transform.position, Quaternion.identity);

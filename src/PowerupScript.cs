@@ -76,6 +76,7 @@ public class PowerupScript : MonoBehaviour {
 			if (GameControl.instance.PowerupCollected( powerupInfo, gameObject))
 			{
 				GetComponent<AudioSource>().PlayOneShot(pickupSound);
+				MissionsControl.Instance.OnPowerupPicked(powerupInfo.GetComponent<PowerupBase>().id);
 			}
 			else
 			{

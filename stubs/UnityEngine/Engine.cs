@@ -306,7 +306,13 @@ namespace UnityEngine
 			bool more;
 			try { more = c.routine.MoveNext(); }
 			catch (Exception e) { Debug.LogException(e); more = false; }
-			if (!more || c.owner.destroyed) { Finish(c); return; }
+			if (!more || c.owner.destroyed)
+			{
+				Finish(c);
+				// a coroutine that yielded this one goes on in the same frame, as in Unity
+				if (!more) foreach (Coroutine parent in routines.Where(r => r.waitingFor == c && !r.done && !r.owner.destroyed).ToList()) Step(parent);
+				return;
+			}
 			object w = c.routine.Current;
 			WaitForSeconds s = w as WaitForSeconds;
 			if (s != null) w = new WaitUntilTime { due = Time.time + s.seconds };

@@ -126,7 +126,7 @@ namespace UnityEngine
 		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
-		public static void SetString(string key, string value) { Set(key, value); }
+		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { string s; int v; return Values.TryGetValue(key, out s) && int.TryParse(s, out v) ? v : defaultValue; }
 		public static float GetFloat(string key) { return GetFloat(key, 0f); }
