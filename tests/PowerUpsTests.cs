@@ -45,4 +45,18 @@ public class PowerUpsTests
 			Assert.DoesNotContain("Small Enemies", screens[2]);
 		}
 	}
+
+	[Fact]
+	public void ACratesExtraLifeComesAtOnce()
+	{
+		using (HostRun host = new HostRun())
+		{
+			// the seed's first crate holds an extra life
+			host.Env["RANDOM_SEED"] = "8";
+			string screen = host.Run(Play + "wait 14.3;" + Sweep(20) + ";wait 0.5;show", "default");
+			Assert.Contains("Sprite [extra_life]", screen);
+			Assert.Contains("Label: 4", screen);
+			Assert.DoesNotContain("PowerUp [extra_life]", screen);
+		}
+	}
 }
