@@ -38,7 +38,7 @@ public class PixieEnemy : EnemyScript {
         {
             rigidbody.velocity = Vector3.zero;
             transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(Vector3.left + Vector3.back), 5 * Time.deltaTime);
-            if (Time.time >= deathTime)
+            if (PauseControl.instance.UnpausedTime >= deathTime)
             {
                 disappear(true);
             }
