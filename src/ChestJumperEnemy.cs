@@ -90,7 +90,7 @@ public class ChestJumperEnemy : EnemyScript
             {
                 FaceScreen();
 
-                if (Time.time >= deathTime)
+                if (PauseControl.instance.UnpausedTime >= deathTime)
                 {
                     disappear(true);
                 }

@@ -56,7 +56,7 @@ public class GirlPirateEnemy : EnemyScript
         if (victory)
         {
             FaceScreen();
-            if (Time.time >= deathTime) {
+            if (PauseControl.instance.UnpausedTime >= deathTime) {
                 disappear(true);
             }
         }
