@@ -21,8 +21,8 @@ public static partial class Scenes
 
 	static void RegisterLevelPrefabs()
 	{
-		// the layer matrix: walkers (8) and their limbs (9) pass through each other, and balls (10) hit the limbs, not the walking body
-		foreach (int[] pair in new[] { new[] { 8, 8 }, new[] { 8, 9 }, new[] { 9, 9 }, new[] { 8, 10 } }) Physics.IgnoreLayerCollision(pair[0], pair[1]);
+		// the layer matrix: walkers (8) and their limbs (9) pass through each other, balls (10) hit the limbs, not the walking body, nor each other
+		foreach (int[] pair in new[] { new[] { 8, 8 }, new[] { 8, 9 }, new[] { 9, 9 }, new[] { 8, 10 }, new[] { 10, 10 } }) Physics.IgnoreLayerCollision(pair[0], pair[1]);
 		Engine.Build(() =>
 		{
 			foreach (string line in Resources.Load<TextAsset>("cannon_info_db").text.Split('\n'))
@@ -31,9 +31,12 @@ public static partial class Scenes
 			missions.AddComponent<MissionsControlBootCamp>();
 			Sprite("Notification", missions.transform, "notification", false).gameObject.AddComponent<Notification>();
 			Engine.RegisterPrefab(missions.name, missions);
-			Walker("NormalEnemy", 1, 1f);
-			Walker("FatEnemy", 2, 0.8f);
-			Walker("TallEnemy", 1, 1.2f);
+			foreach (string theme in new[] { "Enemy", "Pirate", "Medieval" })
+			{
+				Walker("Normal" + theme, 1, 1f);
+				Walker("Fat" + theme, 2, 0.8f);
+				Walker("Tall" + theme, 1, 1.2f);
+			}
 		});
 	}
 
@@ -67,7 +70,7 @@ public static partial class Scenes
 		GameObject hips = Limb("Hips", enemy.transform, new Vector3(0, 1f, 0), new Vector3(0.6f, 0.9f, 0.4f), BodyPartEnum.BODY);
 		Limb(name + "_head01", hips.transform, new Vector3(0, 0.8f, 0), new Vector3(0.5f, 0.5f, 0.5f), BodyPartEnum.HEAD);
 		Limb(name + "_legs", hips.transform, new Vector3(0, -0.7f, 0), new Vector3(0.5f, 0.6f, 0.4f), BodyPartEnum.LEGS);
-		Go("Splash", hips.transform).AddComponent<Splasher>();
+		hips.AddComponent<Splasher>();
 
 		EnemyScript script = enemy.AddComponent<EnemyScript>();
 		script.life = life; script.resilience = 5f; script.scoreValue = 10;

@@ -12,7 +12,10 @@ public static partial class Scenes
 		Engine.RegisterScene("MainMenu", MainMenu);
 		Engine.RegisterScene("MainMenu1", MainMenu1);
 		Engine.RegisterScene("default", BootCamp);
+		Engine.RegisterScene("pirates", Pirates);
+		Engine.RegisterScene("medieval", Medieval);
 		RegisterLevelPrefabs();
+		RegisterMissionPrefabs();
 	}
 
 	// ---- building blocks ----------------------------------------------------------------
