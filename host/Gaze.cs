@@ -38,13 +38,7 @@ public static partial class Scenes
 	/// </summary>
 	static void MainMenu1()
 	{
-		Transform root = Go("UI Root").transform;
-		Localize(root);
-		Add<MissionsControl>("MissionsControl");
-		GameObject music = Go("Music", null, false);
-		music.AddComponent<AudioSource>().loop = true;
-		music.AddComponent<MenuMusicControl>();
-		Add<GlobalSound>("GlobalSound").Music = music;
+		Transform root = MenuRoot();
 
 		GameObject rig = Go("OVRCameraRig");
 		Transform eye = Go("RightEyeAnchor", rig.transform).transform;

@@ -9,13 +9,16 @@ public static partial class Scenes
 
 	// ---- prefabs every level shares ----------------------------------------------------
 	/// <summary>A blank effect that goes when its particles are done, as the art's particle prefabs do.</summary>
+	static readonly Dictionary<string, GameObject> effects = new Dictionary<string, GameObject>();
 	public static GameObject Effect(string path)
 	{
-		GameObject effect = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+		GameObject effect;
+		if (effects.TryGetValue(path, out effect)) return effect;
+		effect = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
 		effect.AddComponent<ParticleSystem>();
 		effect.AddComponent<AutoDestructParticleSystem2>();
 		Engine.RegisterPrefab(path, effect);
-		return effect;
+		return effects[path] = effect;
 	}
 	public static AudioClip[] Clips(string name) { return new[] { new AudioClip { name = name } }; }
 
@@ -57,36 +60,54 @@ public static partial class Scenes
 	/// <summary>A walking enemy: a body that walks the bridge, its animation, and a ragdoll of limbs that take the hits.</summary>
 	static GameObject Walker(string name, int life, float speed)
 	{
+		EnemyScript script = Body<EnemyScript>(name, life, false, "walk", "victory");
+		script.speed = 3f * speed;
+		return script.gameObject;
+	}
+	/// <summary>An enemy: a body that walks the bridge, its animation (on the root when its script plays it there), a ragdoll
+	/// of limbs that take the hits, the splasher on the root bone that EnemyBase looks for, and the enemy script T.</summary>
+	static T Body<T>(string name, int life, bool animationOnRoot, params string[] clips) where T : EnemyBase
+	{
 		GameObject enemy = new GameObject(name);
 		enemy.tag = "alive_enemy";
 		enemy.layer = 8;
-		Rigidbody body = enemy.AddComponent<Rigidbody>();
-		body.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ;
+		enemy.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ;
 		CapsuleCollider capsule = enemy.AddComponent<CapsuleCollider>();
 		capsule.radius = 0.4f; capsule.height = 1.8f; capsule.center = new Vector3(0, 0.9f, 0);
-		Animation anim = Go("Model", enemy.transform).AddComponent<Animation>();
-		foreach (string clip in new[] { "walk", "victory" }) anim.AddClip(new AnimationClip { name = clip }, clip);
-		anim.wrapMode = WrapMode.Loop;
+		Animation anim = (animationOnRoot ? enemy : Go("Model", enemy.transform)).AddComponent<Animation>();
+		foreach (string clip in clips) anim.AddClip(new AnimationClip { name = clip }, clip);
+		if (anim["walk"] != null) anim["walk"].wrapMode = WrapMode.Loop;
 		GameObject hips = Limb("Hips", enemy.transform, new Vector3(0, 1f, 0), new Vector3(0.6f, 0.9f, 0.4f), BodyPartEnum.BODY);
 		Limb(name + "_head01", hips.transform, new Vector3(0, 0.8f, 0), new Vector3(0.5f, 0.5f, 0.5f), BodyPartEnum.HEAD);
 		Limb(name + "_legs", hips.transform, new Vector3(0, -0.7f, 0), new Vector3(0.5f, 0.6f, 0.4f), BodyPartEnum.LEGS);
-		hips.AddComponent<Splasher>();
+		hips.AddComponent<Splasher>().splashingSound = new AudioClip { name = "splash" };
 
-		EnemyScript script = enemy.AddComponent<EnemyScript>();
+		T script = enemy.AddComponent<T>();
 		script.life = life; script.resilience = 5f; script.scoreValue = 10;
-		script.speed = 3f * speed; script.acceleration = 1f; script.anim_speed_factor = 0.5f;
-		script.disappearAfterVictoryTime = 2f; script.maxFlyingTime = 3f;
-		script.rootBone = hips;
-		script.soundEmitter = enemy.AddComponent<AudioSource>();
+		Enemy(script, hips);
+		EnemyScript runner = script as EnemyScript;
+		if (runner != null)
+		{
+			runner.speed = 3f * 0.8f; runner.acceleration = 1f; runner.anim_speed_factor = 0.5f;
+			runner.disappearAfterVictoryTime = 2f; runner.maxFlyingTime = 3f;
+		}
+		Engine.RegisterPrefab(name, enemy);
+		return script;
+	}
+
+	/// <summary>The sounds and effects every enemy script plays.</summary>
+	static void Enemy(EnemyBase script, GameObject rootBone)
+	{
+		script.rootBone = rootBone;
+		script.soundEmitter = script.gameObject.AddComponent<AudioSource>();
 		script.hitSounds = Clips("hit"); script.victorySounds = Clips("victory"); script.screamSounds = Clips("scream");
 		script.screamVelocity = 10f;
 		script.PropThemes = new EnemyBase.PropTheme[0];
 		script.smokeParticle = Effect("Effects/Smoke");
 		script.hitParticle = Effect("Effects/Hit");
 		script.sfxParticle = Effect("Effects/Sfx");
-		Engine.RegisterPrefab(name, enemy);
-		return enemy;
 	}
+
 	static GameObject Limb(string name, Transform parent, Vector3 at, Vector3 size, BodyPartEnum part)
 	{
 		GameObject limb = Go(name, parent);

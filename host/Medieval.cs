@@ -109,19 +109,6 @@ public static partial class Scenes
 		Engine.RegisterPrefab(pixie.name, pixie);
 	}
 
-	/// <summary>The sounds and effects every enemy script plays.</summary>
-	static void Enemy(EnemyBase script, GameObject rootBone)
-	{
-		script.rootBone = rootBone;
-		script.soundEmitter = script.gameObject.AddComponent<AudioSource>();
-		script.hitSounds = Clips("hit"); script.victorySounds = Clips("victory"); script.screamSounds = Clips("scream");
-		script.screamVelocity = 10f;
-		script.PropThemes = new EnemyBase.PropTheme[0];
-		script.smokeParticle = (GameObject)Resources.Load("Effects/Smoke");
-		script.hitParticle = (GameObject)Resources.Load("Effects/Hit");
-		script.sfxParticle = (GameObject)Resources.Load("Effects/Sfx");
-	}
-
 	/// <summary>The whelp the mage brings: a small dragon that a ball stuns, throwing fireballs from its mouth through its BombThrower.</summary>
 	static GameObject Whelp()
 	{

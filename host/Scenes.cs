@@ -83,7 +83,8 @@ public static partial class Scenes
 	}
 
 	// ---- MainMenu -----------------------------------------------------------------------
-	static void MainMenu()
+	/// <summary>What both main menus hold: the texts, the missions' forwarder and the menu music.</summary>
+	static Transform MenuRoot()
 	{
 		Transform root = Go("UI Root").transform;
 		Localize(root);
@@ -92,6 +93,12 @@ public static partial class Scenes
 		music.AddComponent<AudioSource>().loop = true;
 		music.AddComponent<MenuMusicControl>();
 		Add<GlobalSound>("GlobalSound").Music = music;
+		return root;
+	}
+
+	static void MainMenu()
+	{
+		Transform root = MenuRoot();
 
 		GameObject menu = Go("MainMenu", root);
 		menu.AddComponent<MainMenuScreen>();

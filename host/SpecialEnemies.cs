@@ -175,44 +175,6 @@ public static partial class Scenes
 		enemy.JetpackOutOfControlSound = new AudioClip { name = "jetpack" };
 	}
 
-	/// <summary>A body as Walker builds one, but with the enemy script T, its animation on the root when the script plays it
-	/// there, and the splasher on the root bone that EnemyBase looks for.</summary>
-	static T Body<T>(string name, int life, bool animationOnRoot, params string[] clips) where T : EnemyBase
-	{
-		GameObject enemy = new GameObject(name);
-		enemy.tag = "alive_enemy";
-		enemy.layer = 8;
-		enemy.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ;
-		CapsuleCollider capsule = enemy.AddComponent<CapsuleCollider>();
-		capsule.radius = 0.4f; capsule.height = 1.8f; capsule.center = new Vector3(0, 0.9f, 0);
-		Animation anim = (animationOnRoot ? enemy : Go("Model", enemy.transform)).AddComponent<Animation>();
-		foreach (string clip in clips) anim.AddClip(new AnimationClip { name = clip }, clip);
-		if (anim["walk"] != null) anim["walk"].wrapMode = WrapMode.Loop;
-		GameObject hips = Limb("Hips", enemy.transform, new Vector3(0, 1f, 0), new Vector3(0.6f, 0.9f, 0.4f), BodyPartEnum.BODY);
-		Limb(name + "_head01", hips.transform, new Vector3(0, 0.75f, 0), new Vector3(0.4f, 0.4f, 0.4f), BodyPartEnum.HEAD);
-		Limb(name + "_legs", hips.transform, new Vector3(0, -0.7f, 0), new Vector3(0.5f, 0.6f, 0.4f), BodyPartEnum.LEGS);
-		hips.AddComponent<Splasher>().splashingSound = new AudioClip { name = "splash" };
-
-		T script = enemy.AddComponent<T>();
-		script.life = life; script.resilience = 5f; script.scoreValue = 10;
-		script.rootBone = hips;
-		script.soundEmitter = enemy.AddComponent<AudioSource>();
-		script.hitSounds = Clips("hit"); script.victorySounds = Clips("victory"); script.screamSounds = Clips("scream");
-		script.screamVelocity = 10f;
-		script.PropThemes = new EnemyBase.PropTheme[0];
-		script.smokeParticle = (GameObject)Resources.Load("Effects/Smoke");
-		script.hitParticle = (GameObject)Resources.Load("Effects/Hit");
-		script.sfxParticle = (GameObject)Resources.Load("Effects/Sfx");
-		EnemyScript runner = script as EnemyScript;
-		if (runner != null)
-		{
-			runner.speed = 3f * 0.8f; runner.acceleration = 1f; runner.anim_speed_factor = 0.5f;
-			runner.disappearAfterVictoryTime = 2f; runner.maxFlyingTime = 3f;
-		}
-		Engine.RegisterPrefab(name, enemy);
-		return script;
-	}
-
 	/// <summary>The special enemies in the level's waves: none before the fourth wave (the first three lead to the store),
 	/// then each at half a walker's frequency and at most two in the spawn history; then the WAVE_ENEMY knob.</summary>
 	static void SpecialWaves(WaveController waves)
