@@ -245,6 +245,7 @@ public class WaveController : MonoBehaviour {
 					GameObject go = Instantiate (prefab, transform.position, transform.rotation) as GameObject;	// Create the new enemy at the spawn point.
 					EnemyBase script = go.GetComponent<EnemyBase>();
 					script.OriginalPrefabName = prefab.name;
+					PlayerPrefs.SetInt("shownEnemyTip_" + prefab.name, 1);	// the wiki unlocks a card once its enemy has been met
 					if (GameControl.instance.smallEnemies) {
 						go.transform.localScale = Vector3.one * 0.65f;
 					}

@@ -42,4 +42,15 @@ public class LevelTests
 			Assert.Contains("GO: Go!", host.Run(Start + "wait 150;click PlayAgain;wait 1;show", "default"));
 		}
 	}
+
+	[Fact]
+	public void MeetingAWalkerUnlocksItsWikiCard()
+	{
+		using (HostRun host = new HostRun())
+		{
+			Assert.DoesNotContain("LabelTitulo: Recruit", host.Run("wait 3;click Buttons/Wiki;show"));
+			host.Run("wait 2;click Buttons/Play;wait 5", "default");
+			Assert.Contains("LabelTitulo: Recruit", host.Run("wait 3;click Buttons/Wiki;show"));
+		}
+	}
 }
