@@ -17,10 +17,12 @@ namespace UnityEngine
 		public bool isKinematic, useGravity = true, freezeRotation;
 		public RigidbodyConstraints constraints;
 		internal Vector3 force, torque;
+		internal bool driven;
 
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode mode)
 		{
+			driven = true;
 			switch (mode)
 			{
 				case ForceMode.Force: force += f; break;
@@ -197,6 +199,7 @@ namespace UnityEngine
 					b.transform.rotation = Quaternion.AngleAxis(b.angularVelocity.magnitude * dt * Mathf.Rad2Deg, b.angularVelocity) * b.transform.rotation;
 			}
 			Contacts();
+			foreach (Rigidbody b in bodies) b.driven = false;
 		}
 
 		// A body held by a joint stays where the joint holds it; a kinematic one moves only by script.
@@ -290,7 +293,7 @@ namespace UnityEngine
 			}
 			return ba.Intersects(bc);
 		}
-		const float Bounciness = 0.3f;
+		const float Bounciness = 0.3f, Friction = 0.5f;
 		// A moving body is pushed out of a static collider along the shallowest axis, and bounces off it.
 		static void PushOut(Collider a, Rigidbody ra, Bounds ba, Collider c, Rigidbody rc, Bounds bc)
 		{
@@ -309,6 +312,14 @@ namespace UnityEngine
 			Vector3 n = push.normalized;
 			float into = Vector3.Dot(body.velocity, n);
 			if (into < 0) body.velocity -= n * into * (1f + Bounciness);
+			// Friction on what it stands on slows a body that nothing drives (a script pushing it
+			// every step keeps the speed it asks for).
+			if (n.y > 0.5f && !body.driven)
+			{
+				Vector3 slide = body.velocity - n * Vector3.Dot(body.velocity, n);
+				float slowed = Math.Max(0f, slide.magnitude - Friction * gravity.magnitude * Time.fixedDeltaTime);
+				body.velocity += slide.normalized * slowed - slide;
+			}
 		}
 
 		/// <summary>What a ray or a sphere meets first; a sweep of a body's own collider skips what it already touches and what the layer matrix keeps apart.</summary>
