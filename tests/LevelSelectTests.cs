@@ -32,5 +32,10 @@ public class LevelSelectTests
 			Assert.StartsWith("default", screens[3]);
 			Assert.Contains("LevelSelected=0", host.Prefs);
 		}
+		using (HostRun host = new HostRun("unlockLevel_pirates=1", "unlockLevel_medieval=1"))
+		{
+			Assert.Contains("scene: pirates", host.Run("wait 3;click Buttons/Play;click ArrowRight;click ButtonJogar;wait 1;show"));
+			Assert.Contains("scene: medieval", host.Run("wait 3;click Buttons/Play;click ArrowRight;click ArrowRight;click ButtonJogar;wait 1;show"));
+		}
 	}
 }
