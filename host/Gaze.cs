@@ -40,11 +40,8 @@ public static partial class Scenes
 	{
 		Transform root = MenuRoot();
 
-		GameObject rig = Go("OVRCameraRig");
-		Transform eye = Go("RightEyeAnchor", rig.transform).transform;
-		rig.AddComponent<OVRCameraRig>().rightEyeAnchor = eye;
-		Camera camera = eye.gameObject.AddComponent<Camera>();
-		camera.tag = "MainCamera";
+		Camera camera = Headset(Vector3.zero);
+		Transform eye = camera.transform;
 		eye.gameObject.AddComponent<GlobalClickTestNewMenu>().lm = 1 << MenuButtonsLayer;
 		Crosshair3D1 crosshair = Add<Crosshair3D1>("Crosshair");
 		crosshair.gameObject.AddComponent<MeshRenderer>();
@@ -55,13 +52,7 @@ public static partial class Scenes
 		MenuCameraFollow follow = root.gameObject.AddComponent<MenuCameraFollow>();
 		follow.ang = 180f; follow.r = 10f;
 
-		GameObject menu = Go("MainMenu", root);
-		menu.AddComponent<MainMenuScreen>();
-		Label("Coins", menu.transform).gameObject.AddComponent<Coins>();
-		Transform bar = Go("LevelBar", menu.transform).transform;
-		bar.gameObject.AddComponent<UIPanel>();
-		Label("Level", bar);
-		bar.gameObject.AddComponent<LevelBarMainMenu>();
+		GameObject menu = MenuPanel(root);
 		Transform buttons = Go("Buttons", menu.transform, false).transform;
 		menu.AddComponent<ActivateButtonsMainMenu>().MainMenuButtons = buttons.gameObject;
 		BotaoTesteMainMenu turn = buttons.gameObject.AddComponent<BotaoTesteMainMenu>();

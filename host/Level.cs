@@ -183,13 +183,8 @@ public static partial class Scenes
 		Add<MissionsControl>("MissionsControl");
 
 		// the headset, its eye and the cannon under it
-		GameObject rig = Go("OVRCameraRig");
-		rig.transform.position = new Vector3(0, 4f, 0);
-		rig.AddComponent<OVRCameraRig>();
-		Transform eye = Go("RightEyeAnchor", rig.transform).transform;
-		rig.GetComponent<OVRCameraRig>().rightEyeAnchor = eye;
-		Camera camera = eye.gameObject.AddComponent<Camera>();
-		camera.tag = "MainCamera";
+		Camera camera = Headset(new Vector3(0, 4f, 0));
+		Transform eye = camera.transform;
 		GameObject cannonObject = Go("Cannon", eye);
 		cannonObject.transform.localPosition = new Vector3(0, -0.6f, 0.4f);
 		Go("FlashBomb", cannonObject.transform).AddComponent<MeshRenderer>();
@@ -290,6 +285,18 @@ public static partial class Scenes
 		PowerUps(game, ui);
 		Gaze(game, ui);
 		return game;
+	}
+
+	/// <summary>The headset at a place: the rig, and its right eye holding the main camera.</summary>
+	static Camera Headset(Vector3 at)
+	{
+		GameObject rig = Go("OVRCameraRig");
+		rig.transform.position = at;
+		Transform eye = Go("RightEyeAnchor", rig.transform).transform;
+		rig.AddComponent<OVRCameraRig>().rightEyeAnchor = eye;
+		Camera camera = eye.gameObject.AddComponent<Camera>();
+		camera.tag = "MainCamera";
+		return camera;
 	}
 
 	/// <summary>The missions panel: the scene opens on it, paused; Play starts the match.</summary>

@@ -58,12 +58,7 @@ public static class Program
 
 	static IEnumerable<Transform> Active()
 	{
-		return Engine.SceneRoots().SelectMany(r => Walk(r.transform)).Where(t => t.gameObject.activeInHierarchy);
-	}
-	static IEnumerable<Transform> Walk(Transform t)
-	{
-		yield return t;
-		foreach (Transform c in t) foreach (Transform d in Walk(c)) yield return d;
+		return Engine.ActiveObjects().Select(g => g.transform);
 	}
 	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 

@@ -83,6 +83,18 @@ public static partial class Scenes
 	}
 
 	// ---- MainMenu -----------------------------------------------------------------------
+	/// <summary>The menu panel both main menus hold: the coin balance and the mission level bar.</summary>
+	static GameObject MenuPanel(Transform root)
+	{
+		GameObject menu = Go("MainMenu", root);
+		menu.AddComponent<MainMenuScreen>();
+		Label("Coins", menu.transform).gameObject.AddComponent<Coins>();
+		Transform bar = Go("LevelBar", menu.transform).transform;
+		bar.gameObject.AddComponent<UIPanel>();
+		Label("Level", bar);
+		bar.gameObject.AddComponent<LevelBarMainMenu>();
+		return menu;
+	}
 	/// <summary>What both main menus hold: the texts, the missions' forwarder and the menu music.</summary>
 	static Transform MenuRoot()
 	{
@@ -100,15 +112,9 @@ public static partial class Scenes
 	{
 		Transform root = MenuRoot();
 
-		GameObject menu = Go("MainMenu", root);
-		menu.AddComponent<MainMenuScreen>();
+		GameObject menu = MenuPanel(root);
 		LogoBehavior logo = Sprite("Logo", menu.transform, "logo").gameObject.AddComponent<LogoBehavior>();
 		logo.frames = Sprite("Frames", logo.transform, "logo_frames", false).gameObject;
-		Label("Coins", menu.transform).gameObject.AddComponent<Coins>();
-		Transform bar = Go("LevelBar", menu.transform).transform;
-		bar.gameObject.AddComponent<UIPanel>();
-		Label("Level", bar);
-		bar.gameObject.AddComponent<LevelBarMainMenu>();
 
 		Transform buttons = Go("Buttons", menu.transform).transform;
 		SwapButton("Play", buttons, menu, LevelSelect(root, menu));

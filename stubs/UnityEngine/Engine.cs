@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		internal class Timer { public float due, repeat; public MonoBehaviour owner; public string method; public Action action; }
+		internal class Timer { public float due; public MonoBehaviour owner; public string method; public Action action; }
 
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
@@ -44,9 +44,8 @@ namespace UnityEngine
 			if (building == 0) FlushAwake();
 		}
 		public static IEnumerable<GameObject> SceneRoots() { return roots.Where(g => !g.destroyed).ToList(); }
-		internal static IEnumerable<GameObject> SceneObjects() { return SceneRoots().SelectMany(r => r.transform.Walk()).Select(t => t.gameObject); }
 		/// <summary>The active objects of the scene, in hierarchy order.</summary>
-		internal static List<GameObject> ActiveObjects()
+		public static List<GameObject> ActiveObjects()
 		{
 			List<GameObject> found = new List<GameObject>();
 			Stack<Transform> todo = new Stack<Transform>();
@@ -387,9 +386,8 @@ namespace UnityEngine
 			Each(Live(), "Update");
 			foreach (Timer t in timers.Where(t => t.due <= Time.time).ToList())
 			{
-				if (t.owner != null && t.owner.destroyed) { timers.Remove(t); continue; }
-				if (t.repeat > 0f) t.due += t.repeat; else timers.Remove(t);
-				t.action();
+				timers.Remove(t);
+				if (t.owner == null || !t.owner.destroyed) t.action();
 			}
 			Resume(Phase.Update);
 			Each(Live(), "LateUpdate");

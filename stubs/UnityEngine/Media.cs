@@ -7,7 +7,6 @@ using System.Linq;
 namespace UnityEngine
 {
 	public class Texture : Object { public int width = 1, height = 1; }
-	public class Texture2D : Texture { }
 	public class Cubemap : Texture { }
 	public class RenderTexture : Texture { }
 	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
@@ -75,7 +74,6 @@ namespace UnityEngine
 		public void SetWidth(float start, float end) { }
 		public void SetColors(Color start, Color end) { }
 	}
-	public class TrailRenderer : Renderer { public float time; }
 	public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
 
 	public class AudioClip : Object { public float length = 1f; }
@@ -157,7 +155,6 @@ namespace UnityEngine
 			if (queued != null) { string next = queued; queued = null; Play(next); return name == next; }
 			return false;
 		}
-		public void Sample() { }
 	}
 	public class Animator : Behaviour
 	{
@@ -182,7 +179,6 @@ namespace UnityEngine
 		float playedAt = float.NegativeInfinity;
 		public bool isPlaying { get { return loop || Time.time < playedAt + duration; } }
 		public void Play() { playedAt = Time.time; }
-		public void Play(bool withChildren) { Play(); }
 		public void Stop() { playedAt = float.NegativeInfinity; loop = false; }
 		public void Clear() { particleCount = 0; }
 		public void Emit(int count) { particleCount += count; playedAt = Math.Max(playedAt, Time.time - duration); lastEmit = Time.time; }
@@ -201,8 +197,7 @@ namespace UnityEngine
 	}
 	public class ParticleAnimator : Component { public bool autodestruct; public Color[] colorAnimation = new Color[5]; }
 
-	public enum LightType { Spot, Directional, Point }
-	public class Light : Behaviour { public Color color = Color.white; public float intensity = 1f, range = 10f; public LightType type = LightType.Point; }
+	public class Light : Behaviour { public Color color = Color.white; public float intensity = 1f, range = 10f; }
 
 	public class Camera : Behaviour
 	{
@@ -220,20 +215,6 @@ namespace UnityEngine
 				return cameras.FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera") && c.gameObject.activeInHierarchy && c.transform.root.gameObject.isPrefab == false);
 			}
 		}
-		public Ray ScreenPointToRay(Vector3 p)
-		{
-			float aspect = (float)Screen.width / Screen.height, tan = Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
-			Vector3 local = new Vector3((p.x / Screen.width * 2f - 1f) * tan * aspect, (p.y / Screen.height * 2f - 1f) * tan, 1f);
-			return new Ray(transform.position, transform.TransformDirection(local));
-		}
-		public Vector3 WorldToScreenPoint(Vector3 world)
-		{
-			Vector3 local = transform.InverseTransformPoint(world);
-			float aspect = (float)Screen.width / Screen.height, tan = Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
-			if (Math.Abs(local.z) < 1e-6f) return new Vector3(0, 0, local.z);
-			return new Vector3((local.x / local.z / (tan * aspect) + 1f) * 0.5f * Screen.width, (local.y / local.z / tan + 1f) * 0.5f * Screen.height, local.z);
-		}
-		public Vector3 ScreenToWorldPoint(Vector3 p) { return ScreenPointToRay(p).GetPoint(p.z); }
 	}
 
 	/// <summary>Walks straight to its destination at its speed.</summary>

@@ -113,7 +113,6 @@ namespace UnityEngine
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(string className) { return AddComponent(Engine.FindType(className)); }
 
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
@@ -188,7 +187,6 @@ namespace UnityEngine
 			return Engine.ActiveObjects().Where(g => g.tag == tag).ToArray();
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 	}
 
 	public class Component : Object
@@ -249,7 +247,6 @@ namespace UnityEngine
 				if (b != null && b.awoken && gameObject.activeInHierarchy) Engine.Call(b, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
-		public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class Coroutine : YieldInstruction
@@ -283,18 +280,10 @@ namespace UnityEngine
 		{
 			Engine.timers.Add(new Engine.Timer { due = Time.time + time, owner = this, method = methodName, action = () => Engine.Call(this, methodName, null) });
 		}
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Engine.Timer timer = new Engine.Timer { due = Time.time + time, owner = this, method = methodName, repeat = repeatRate };
-			timer.action = () => Engine.Call(this, methodName, null);
-			Engine.timers.Add(timer);
-		}
 		public void CancelInvoke() { Engine.timers.RemoveAll(t => t.owner == this); }
 		public void CancelInvoke(string methodName) { Engine.timers.RemoveAll(t => t.owner == this && t.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.timers.Any(t => t.owner == this && t.method == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
-		public bool useGUILayout { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

@@ -60,9 +60,7 @@ namespace UnityEngine
 			float scale = radius > 0f ? 1f - dist / radius : 1f;
 			AddForce(d.normalized * explosionForce * scale, mode);
 		}
-		public void MovePosition(Vector3 p) { transform.position = p; }
 		public void MoveRotation(Quaternion q) { transform.rotation = q; }
-		public bool IsSleeping() { return velocity.sqrMagnitude < 1e-4f; }
 	}
 
 	public class Collider : Component
