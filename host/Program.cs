@@ -15,7 +15,7 @@ public static class Program
 		string line;
 		while ((line = Console.In.ReadLine()) != null && line.Trim() != "quit")
 			Command(line.Trim(), Console.Out);
-		PlayerPrefs.Save();
+		Engine.Quit();
 	}
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

@@ -6,6 +6,15 @@ public class MissionsTests
 	[Fact]
 	public void AHeadshotCompletesTwoBootCampObjectivesWithANotificationKeptAfterARestart()
 	{
+		// Unfinished progress is kept by OnApplicationQuit in each theme's tracker.
+		foreach (string[] level in new[] { new[] { "default", "Hit runners in the head 5 times (4 left)" },
+			new[] { "pirates", "Score 10000 points (9990 left)" }, new[] { "medieval", "Hit runners in the head 20 times (19 left)" } })
+			using (HostRun host = new HostRun())
+			{
+				host.Run("wait 2;click Buttons/Play;wait 10;look 15 -3;key Space;wait 0.3", level[0]);
+				Assert.Contains(level[1], host.Run("wait 2;show", level[0]));
+			}
+
 		using (HostRun host = new HostRun("ProgressScoreNoneBC=495", "ProgressEnemyHitHeadNoneBC=4"))
 		{
 			Assert.Contains("Notification [notification]", host.Run("wait 2;click Buttons/Play;wait 10;look 15 -3;key Space;wait 0.3;show", "default"));

@@ -60,6 +60,12 @@ namespace UnityEngine
 			}
 			return found;
 		}
+		/// <summary>The program ends: the live behaviours get OnApplicationQuit, then the prefs are written.</summary>
+		public static void Quit()
+		{
+			Each(Live(), "OnApplicationQuit");
+			PlayerPrefs.Save();
+		}
 		static bool InScene(GameObject go) { return roots.Contains(go.transform.root.gameObject); }
 
 		public static void LoadScene(string name, bool additive)

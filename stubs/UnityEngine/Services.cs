@@ -76,7 +76,7 @@ namespace UnityEngine
 		public static string loadedLevelName { get { return Engine.loadedScene; } }
 		public static int loadedLevel { get { return Engine.sceneOrder.IndexOf(Engine.loadedScene); } }
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
-		public static void Quit() { PlayerPrefs.Save(); }
+		public static void Quit() { Engine.Quit(); Environment.Exit(0); }
 
 		public static void LoadLevel(string name) { Engine.RequestScene(name, false, null); }
 		public static void LoadLevel(int index) { LoadLevel(Engine.sceneOrder[index]); }
