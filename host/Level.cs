@@ -54,6 +54,13 @@ public static partial class Scenes
 		ball.AddComponent<AudioSource>();
 		ball.AddComponent<CannonballScript>().smokeParticle = Effect(path + "Smoke");
 		if (path.StartsWith("paintball")) ball.AddComponent<PaintballCannonballScript>().Color = Color.red;
+		if (path.StartsWith("tesla"))
+		{
+			ParticleEmitter trail = ball.AddComponent<ParticleEmitter>();
+			trail.maxEmission = 40f; trail.maxEnergy = 0.5f;
+			ball.AddComponent<ParticleAnimator>();
+			ball.AddComponent<TeslaCannonballScript>();
+		}
 		Engine.RegisterPrefab(path, ball);
 	}
 
@@ -181,6 +188,7 @@ public static partial class Scenes
 		Transform root = Go("UI Root").transform;
 		Localize(root);
 		Add<MissionsControl>("MissionsControl");
+		Add<PowerUpControl>("PowerUpControl");
 
 		// the headset, its eye and the cannon under it
 		Camera camera = Headset(new Vector3(0, 4f, 0));
@@ -245,10 +253,12 @@ public static partial class Scenes
 		hudController.headshotMsgTf = headshot.transform;
 
 		Transform labels = Go("Labels", ui).transform;
+		labels.position = new Vector3(0, 5f, 10f);	// the banners stand ahead of the head and turn to it
 		UILabel go = Label("GO", labels);
 		go.gameObject.AddComponent<getLabel>().s = "INGAME_GO";
 		go.gameObject.AddComponent<UIPlaySound>();
 		go.gameObject.AddComponent<LabelDisappearRoutine>();
+		go.gameObject.AddComponent<LookToCamera>();
 		go.gameObject.SetActive(false);
 		UILabel gameOverLabel = Label("GameOverLabel", labels);
 		gameOverLabel.gameObject.AddComponent<getLabel>().s = "INGAME_GAME_OVER";
@@ -256,9 +266,11 @@ public static partial class Scenes
 		GameObject nextWave = Go("NextWave", labels, false);
 		Label("Label", nextWave.transform).gameObject.AddComponent<getLabel>().s = "INGAME_STORE_GET_READY";
 		nextWave.AddComponent<NextWave>();
+		nextWave.AddComponent<LookToCamera>();
 		GameObject endWave = Go("EndWave", labels, false);
 		Label("Label", endWave.transform).gameObject.AddComponent<getLabel>().s = "INGAME_WAVE_COMPLETE";
 		endWave.AddComponent<EndWave>();
+		endWave.AddComponent<LookToCamera>();
 
 		GameObject missions = Missions(ui);
 		PauseScreen pause = Add<PauseScreen>("Pause", hud);

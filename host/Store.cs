@@ -8,7 +8,8 @@ public static partial class Scenes
 	const float StorePixel = 0.005f;
 
 	/// <summary>
-	/// The store (StoreInit) in front of the head: FirstScreen with the Cannons and PowerUps tabs and Play, which leaves
+	/// The store (StoreInit) in front of the head: FirstScreen (its ResetGO closes both panels, their pop-ups shut and
+	/// their grids shown, each time it shows) with the Cannons and PowerUps tabs and Play, which leaves
 	/// the store through the GO banner (its LabelDisappearRoutine unpauses, and the wave loop goes on); each panel
 	/// goes back to FirstScreen. Every button has a collider on the UI layer, so the gaze can hover and click it.
 	/// </summary>
@@ -17,6 +18,7 @@ public static partial class Scenes
 		GameObject store = Go("Store", ui, false);
 		store.transform.position = new Vector3(0, 3.4f, 6f);	// where the crosshair's ray (0.6 under the eye at 0,4,0) looks ahead
 		GameObject first = Go("FirstScreen", store.transform, false);
+		first.AddComponent<ResetGO>();
 		first.transform.localScale = Vector3.one * StorePixel;
 		store.AddComponent<StoreInit>();
 		Label("Coins", store.transform).gameObject.AddComponent<Coins>();

@@ -222,6 +222,7 @@ public class GameControl : MonoBehaviour
 			}
 			
 			MissionsControl.Instance.OnPowerupUsed(powerupQueue[0].id);
+			PowerUpControl.instance.NotifyPowerupUsage(powerupQueue[0]);
 			Vector3 launchPos = cannon.GetLaunchPos();
 			Quaternion rot = cannon.transform.rotation;
 			GameObject newInstance = powerupQueue[0].doShoot(launchPos, rot);

@@ -34,6 +34,18 @@ public class PowerUpsTests
 	}
 
 	[Fact]
+	public void TheTenthUseOfAPowerUpAcquiresTheNextItemAndQueuesIt()
+	{
+		using (HostRun host = new HostRun("powerupQueue0=chicken_squad", "powerUpUsechicken_squad=9"))
+		{
+			Assert.Contains("PowerUp [extra_life]", host.Run(Play + "wait 1;mouse 100 100;down;mouse 400 100;up;show", "default"));
+			Assert.Contains("powerUpUsechicken_squad=10\n", host.Prefs);
+			Assert.Contains("itemAcquiredextra_life=1\n", host.Prefs);
+			Assert.Contains("powerupQueue0=extra_life\n", host.Prefs);
+		}
+	}
+
+	[Fact]
 	public void ACratesTimedPowerUpShowsUntilItRunsOut()
 	{
 		using (HostRun host = new HostRun())

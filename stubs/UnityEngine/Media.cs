@@ -186,14 +186,27 @@ namespace UnityEngine
 		public bool IsAlive() { return IsAlive(true); }
 		public bool IsAlive(bool withChildren) { return isPlaying || Time.time < Math.Max(playedAt + duration, lastEmit) + startLifetime; }
 	}
+	/// <summary>Particles are not drawn, only counted: each lives maxEnergy seconds; while emit is on, maxEmission a second come.</summary>
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true, enabled = true;
+		public bool enabled = true;
 		public float minSize, maxSize, minEnergy, maxEnergy, minEmission, maxEmission;
-		public int particleCount { get; private set; }
-		public void Emit() { particleCount++; }
-		public void Emit(int count) { particleCount += count; }
-		public void ClearParticles() { particleCount = 0; }
+		bool emitting = true;
+		float stoppedAt = float.NegativeInfinity;
+		readonly List<float> burstEnds = new List<float>();
+		public bool emit { get { return emitting; } set { if (emitting && !value) stoppedAt = Time.time; emitting = value; } }
+		public int particleCount
+		{
+			get
+			{
+				burstEnds.RemoveAll(end => end <= Time.time);
+				bool streaming = enabled && (emitting || Time.time < stoppedAt + maxEnergy);
+				return (streaming ? (int)Math.Ceiling(maxEmission * maxEnergy) : 0) + burstEnds.Count;
+			}
+		}
+		public void Emit() { Emit(1); }
+		public void Emit(int count) { for (int i = 0; i < count; i++) burstEnds.Add(Time.time + maxEnergy); }
+		public void ClearParticles() { burstEnds.Clear(); stoppedAt = float.NegativeInfinity; }
 	}
 	public class ParticleAnimator : Component { public bool autodestruct; public Color[] colorAnimation = new Color[5]; }
 
