@@ -3,6 +3,8 @@ using Xunit;
 // Missions: the theme's tracker counts play, pops its notification and keeps progress; a new level pays its reward.
 public class MissionsTests
 {
+	const string Headshot = "wait 2;click Buttons/Play;wait 10;look 15 -3;key Space;wait 0.3";
+
 	[Fact]
 	public void AHeadshotCompletesTwoBootCampObjectivesWithANotificationKeptAfterARestart()
 	{
@@ -11,13 +13,13 @@ public class MissionsTests
 			new[] { "pirates", "Score 10000 points (9990 left)" }, new[] { "medieval", "Hit runners in the head 20 times (19 left)" } })
 			using (HostRun host = new HostRun())
 			{
-				host.Run("wait 2;click Buttons/Play;wait 10;look 15 -3;key Space;wait 0.3", level[0]);
+				host.Run(Headshot, level[0]);
 				Assert.Contains(level[1], host.Run("wait 2;show", level[0]));
 			}
 
 		using (HostRun host = new HostRun("ProgressScoreNoneBC=495", "ProgressEnemyHitHeadNoneBC=4"))
 		{
-			Assert.Contains("Notification [notification]", host.Run("wait 2;click Buttons/Play;wait 10;look 15 -3;key Space;wait 0.3;show", "default"));
+			Assert.Contains("Notification [notification]", host.Run(Headshot + ";show", "default"));
 			string missions = host.Run("wait 2;show", "default");
 			Assert.Contains("1: Score 500 points\n", missions);
 			Assert.Contains("2: Hit runners in the head 5 times\n", missions);
