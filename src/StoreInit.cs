@@ -39,10 +39,10 @@ public class StoreInit : MonoBehaviour {
 	void Update () {
 		if (!finished) {
 			transform.localScale=new Vector3(scaleX,1,1);
-			// Grows by 0.1 per frame, so the opening takes about 11 frames before the scale stays
-			// at full width.
+			// Grows by 0.1 per frame, so the opening takes about 10 frames and ends at full width.
 			scaleX+=0.1f;
 			if(scaleX>1){
+				transform.localScale=Vector3.one;
 				finished=true;
 				scaleX=0;
 			}

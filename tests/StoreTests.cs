@@ -2,7 +2,8 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// One match to the store after the third wave: the player equips the Hot Rod, buys it a speed level by gaze, buys a
+/// One match to the store after the third wave: the player opens the cannons by gaze at their tab's outer edge (reached
+/// once the store has grown to full width), equips the Hot Rod, buys it a speed level by gaze, buys a
 /// chicken and a fourth slot, is refused a fifth, then leaves the store and fires at the next wave.
 /// </summary>
 public class StoreVisit
@@ -14,7 +15,7 @@ public class StoreVisit
 	{
 		using (HostRun host = new HostRun("coinBalance=2150", "extraLivesBalance=30", "MissionsCompletedTotal=3"))
 		{
-			Screens = host.Run("wait 2;click Buttons/Play;wait 160;click FirstScreen/Cannons;click Hotrod;click Select;look 35.6 0;down;up;show;"
+			Screens = host.Run("wait 2;click Buttons/Play;wait 160;look -20.5 4.8;down;up;click Hotrod;click Select;look 35.6 0;down;up;show;"
 				+ "look 0 0;click Buttons/Back;click Cannons/Back;click FirstScreen/PowerUps;click Chicken;click Buy;click Buttons/Back;show;"
 				+ "click Slot;click Buy;show;click Slot;click Buy;show;click OK;click PowerUps/Back;click FirstScreen/Play;look 0 -6;wait 4;"
 				+ string.Concat(Enumerable.Repeat("key Space;wait 1;", 16)) + "show", "default").Split("scene: ");
