@@ -29,15 +29,15 @@ public class MenuCameraFollow : MonoBehaviour {
 			angMax = getY();
 			angMin = angMinCalc(angMax);
 			Vector3 temporario = Camera.main.transform.parent.localPosition;
-			temporario.x = -Mathf.Cos (Mathf.PI * (getY ()/180f)) * r + temporario.x;
-			temporario.z = Mathf.Sin(Mathf.PI * (getY()/180f)) * r + temporario.z;
+			temporario.x = Mathf.Sin (Mathf.PI * (getY ()/180f)) * r + temporario.x;
+			temporario.z = Mathf.Cos(Mathf.PI * (getY()/180f)) * r + temporario.z;
 			this.transform.localPosition = temporario;
 		} else if (Mathf.DeltaAngle (getY(), angMin) >= 0f) {
 			angMin = getY();
 			angMax = angMaxCalc(angMin);
 			Vector3 temporario = Camera.main.transform.parent.localPosition;
-			temporario.x = Mathf.Cos (Mathf.PI * (getY ()/180f)) * r + temporario.x;
-			temporario.z = -Mathf.Sin(Mathf.PI * (getY()/180f)) * r + temporario.z;
+			temporario.x = Mathf.Sin (Mathf.PI * (getY ()/180f)) * r + temporario.x;
+			temporario.z = Mathf.Cos(Mathf.PI * (getY()/180f)) * r + temporario.z;
 			this.transform.localPosition = temporario;
 		}
 	}
