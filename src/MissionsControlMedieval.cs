@@ -505,7 +505,7 @@ public class MissionsControlMedieval : MonoBehaviour
 	public void DoNotification(Notification notification)
 	{
 		transform.FindChild("Notification").gameObject.SetActive(true);
-	    MissionsControl.Instance.SaveProgress();
+	    CurrentMission.SaveProgress();
 	}
 
 	/// <summary>

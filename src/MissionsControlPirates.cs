@@ -491,7 +491,7 @@ public class MissionsControlPirates : MonoBehaviour
 	{
 		transform.FindChild("Notification").gameObject.SetActive(true);
 		
-		MissionsControl.Instance.SaveProgress();
+		CurrentMission.SaveProgress();
 	}
 
 	#endregion
