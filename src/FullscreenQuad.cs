@@ -57,14 +57,14 @@ public class FullscreenQuad : MonoBehaviour {
 			uvs[2] = new Vector2(0, 0);
 			uvs[3] = new Vector2(1, 0);
 		} else if (imagePixelRatio < screen_ratio) {
-			// Image is wider than it needs to be, shrink.
+			// Image is taller than it needs to be, shrink.
 			float uv = imagePixelRatio / screen_ratio / 2;
 			uvs[0] = new Vector2(0, 0.5f + uv);
 			uvs[1] = new Vector2(1, 0.5f + uv);
-			uvs[2] = new Vector2(0, 0);
-			uvs[3] = new Vector2(1, 0);
+			uvs[2] = new Vector2(0, 0.5f - uv);
+			uvs[3] = new Vector2(1, 0.5f - uv);
 		} else {
-			// Image is taller than it needs to be, shrink.
+			// Image is wider than it needs to be, shrink.
 			float uv = screen_ratio / imagePixelRatio / 2;
 			uvs[0] = new Vector2(0.5f - uv, 1);
 			uvs[1] = new Vector2(0.5f + uv, 1);

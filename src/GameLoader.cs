@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Runs in the "Loading" scene: additively loads the requested scene, then tears down the loading
-/// objects on any key or at once for MainMenu.
+/// objects on any key once it is loaded, or at once for MainMenu.
 /// </summary>
 public class GameLoader : MonoBehaviour
 {
@@ -13,6 +13,7 @@ public class GameLoader : MonoBehaviour
 
 	private static bool _loading = false;
 	public static bool IsLoading {get{return _loading;}}
+	private bool loaded = false;
 
 	/*
 	 * Scene load by name
@@ -66,6 +67,7 @@ public class GameLoader : MonoBehaviour
 			sceneToLoadWhenReadyString != null ?
 				Application.LoadLevelAdditiveAsync(sceneToLoadWhenReadyString) :
 					Application.LoadLevelAdditiveAsync(sceneToLoadWhenReadyInt);
+		loaded = true;
 		// Read before the fields are cleared below, so it must stay above that reset.
 		bool skipScreen = (sceneToLoadWhenReadyString == "MainMenu");
 		//Clear stuffs
@@ -90,7 +92,7 @@ public class GameLoader : MonoBehaviour
 
 	void Update()
 	{
-		if(Input.anyKeyDown)
+		if(loaded && Input.anyKeyDown)
 		{
 			GoToGame();
 		}

@@ -21,11 +21,10 @@ public class customButtom : MonoBehaviour {
 			faderB.color = temporario;
 			faderW.color = aux2;
 			alpha += 0.1f;
-			// Alpha goes beyond 1 to delay the load; after that, every frame calls LoadLevelAsync
-			// again.
+			// Alpha goes beyond 1 to delay the load, which starts once.
 			if (alpha > 2f) {
 				Application.LoadLevelAsync(level);
-				
+				fade = false;
 			}
 		}
 	}
