@@ -62,7 +62,7 @@ public class CrateImage : MonoBehaviour
 	if (size < 0)
 	{
 	  transform.gameObject.SetActive(false);
-	  // size stays negative here, so the next showing starts growing from below zero.
+	  size = 0;
 	  time = 0;
 	}
       }

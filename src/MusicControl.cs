@@ -47,7 +47,7 @@ public class MusicControl : MonoBehaviour
 
 	public void StopIngameStoreMusic()
 	{
-		if(GameOptions.Get().MusicEnabled)
+		if(IngameStoreMusicAudioSource.isPlaying)
 		{
 			IngameStoreMusicAudioSource.Stop();
 		}

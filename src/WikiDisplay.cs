@@ -86,7 +86,7 @@ public class WikiDisplay : MonoBehaviour {
 				w.leftAnchor.target = null;
 				w.rightAnchor.target = null;
 				
-				go.transform.localPosition = transform.position;
+				go.transform.position = transform.position;
 
 				if (i != 0) {
 					Vector3 pos = w.transform.localPosition;
