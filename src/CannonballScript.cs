@@ -38,6 +38,7 @@ public class CannonballScript : MonoBehaviour {
 	private bool canDesactivate;
 	
 	private float timeStart;
+	private float unpausedTimeStart;
 	
 	/// <summary>
 	/// Only grows when the shot is upgraded with cannon id "potato"; otherwise it just removes the
@@ -182,6 +183,8 @@ public class CannonballScript : MonoBehaviour {
 	
 	void OnEnable() {
 		timeStart = Time.time;
+		// The pool enables its shots once while the scene wakes, maybe before PauseControl does.
+		if(PauseControl.instance != null) unpausedTimeStart = PauseControl.instance.UnpausedTime;
 		canDesactivate = false;
 	}
 	
@@ -196,7 +199,7 @@ public class CannonballScript : MonoBehaviour {
 		}
 			
 		if(canDesactivate){
-			if(transform.position.y < -4.0f || PauseControl.instance.UnpausedTime > 3.0f) {
+			if(transform.position.y < -4.0f || PauseControl.instance.UnpausedTime - unpausedTimeStart > 3.0f) {
 				Deactivate();
 			}
 		}

@@ -27,6 +27,8 @@ public class LevelTests
 			Assert.Contains("Play [button_play]", paused);
 			Assert.DoesNotContain("Game over", paused);
 			Assert.Contains("Game over", host.Run(Start + "click PauseButton;wait 5;click Buttons/Play;wait 40;show", "default"));
+			// a shot fired just before the pause flies on after it
+			Assert.Contains("Label: 000010", host.Run(Start + "look 15 -3;key Space;click PauseButton;wait 5;click Buttons/Play;wait 3;show", "default"));
 		}
 	}
 
