@@ -81,8 +81,8 @@ public class CannonInfoDb {
 			
 			// read distance cannon flag
 			line = reader.ReadLine();
-			// Parsed as a float with the current culture.
-			info.distanceCannon = Single.Parse(line);
+			// The data file writes a point as decimal separator, whatever the device's culture.
+			info.distanceCannon = Single.Parse(line, System.Globalization.CultureInfo.InvariantCulture);
 			
 			// end
 			line = reader.ReadLine();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -42,15 +43,20 @@ public class DataRulesTests
 	[Fact]
 	public void CannonDbReadsEntriesDefaultsAndDropsAMalformedOne()
 	{
+		// on a device whose culture writes a comma as decimal separator
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
 		CannonInfoDb db = new CannonInfoDb(Text("cannon_info_db",
-			"default\ncannon_default mat_default\nball_default\nshow_crosshair default_default upgradedTrail:trail_x\n5/10/20\n0\n---\n" +
+			"default\ncannon_default mat_default\nball_default\nshow_crosshair default_default upgradedTrail:trail_x\n5/10/20\n0.5\n---\n" +
 			"odd\ncannon_odd\nball_odd\n\n1/2/3\n1.5\nextra\n"));
+		CultureInfo.CurrentCulture = culture;
 		Assert.Equal(new[] { "default" }, db.items.Keys);
 		CannonInfo c = db.items["default"];
 		Assert.Equal("mat_default", c.cannonMaterial);
 		Assert.True(c.showHudCrosshair);
 		Assert.Equal("trail_x", c.upgradedTrail);
 		Assert.Equal(new[] { 5, 10, 20 }, c.specialChanceByLevel);
+		Assert.Equal(0.5f, c.distanceCannon);
 		Assert.Equal("default", db.defaultCannons["default"]);
 	}
 
