@@ -45,7 +45,7 @@ public class PowerupScript : MonoBehaviour {
 			// Farther away it pushes toward a speed of 10 in the direction of the target.
 			float newdiff = 10 - rigidbody.velocity.y;
 			if ( diff < 0 ) {
-				newdiff = -newdiff;
+				newdiff = -10 - rigidbody.velocity.y;
 			}
 			rigidbody.AddForce( Vector3.up * Time.deltaTime * newdiff * 300.0f, ForceMode.Acceleration);
 		}
