@@ -24,6 +24,7 @@ public class HomingCannonball : MonoBehaviour
         if (!CheckTargetValidity(_currentTarget))
         {
             _currentTarget = null;
+            _snapRotation = false;
         }
         if (_currentTarget == null)
         {
