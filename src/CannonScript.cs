@@ -196,7 +196,11 @@ public class CannonScript : MonoBehaviour {
 		if (info.upgradedCannonballMaterial != null) {
 			Material cannonballMaterial = Resources.Load(info.upgradedCannonballMaterial) as Material;
 			foreach (var cannonballInstance in this.cannonballPool.upgradedPool) {
-				cannonballInstance.renderer.sharedMaterial = cannonballMaterial;
+				cannonballInstance.SetActive(true);
+				foreach (var renderer in cannonballInstance.GetComponentsInChildren<Renderer>()) {
+					renderer.sharedMaterial = cannonballMaterial;
+				}
+				cannonballInstance.SetActive(false);
 			}
 		}
 		
