@@ -146,8 +146,8 @@ public class CannonballScript : MonoBehaviour {
 			}
 		}
 		
-		// The shot is disabled rather than destroyed, so OnEnable resets the timer when it is
-		// reused.
+		// The shot is disabled rather than destroyed, so OnEnable resets the timer and its kills
+		// when it is reused.
 		gameObject.SetActive(false);
 		
 		// The trail is child of the disabled shot, so it is set active again and only its emission
@@ -183,6 +183,8 @@ public class CannonballScript : MonoBehaviour {
 	
 	void OnEnable() {
 		timeStart = Time.time;
+		firstEnemyKilled = null;
+		secondEnemyKilled = null;
 		// The pool enables its shots once while the scene wakes, maybe before PauseControl does.
 		if(PauseControl.instance != null) unpausedTimeStart = PauseControl.instance.UnpausedTime;
 		canDesactivate = false;

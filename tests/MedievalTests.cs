@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // A Medieval match: the mage swoops in along the line of sight from the wave's start (2 s after Play) and then circles
@@ -17,6 +18,19 @@ public class MedievalTests
 			Assert.Contains("shownEnemyTip_WhelpMedieval=1", host.Prefs);
 			string hit = host.Run(Start + "wait 4;look 21 13;key Space;wait 1;click PauseButton;show", "medieval");
 			Assert.Contains("3: Hit the evil mage 20 times (19 left)", hit);
+		}
+	}
+
+	[Fact]
+	public void APooledBallReusedForASecondKillIsNoDoubleHit()
+	{
+		using (HostRun host = new HostRun("CurrentMissionIndexME=5", "equippedCannon=hotrod", "criticalHit=5"))
+		{
+			// with the seed, after five shots in the air, one critical ball kills a walker at 11.6 s, returns at once
+			// to the pool and kills the next walker at 14.8 s
+			string screen = host.Run(Start + "wait 1;look 0 40;" + string.Concat(Enumerable.Repeat("key Space;wait 0.2;", 5)) + "wait 5;look 20 -3;"
+				+ string.Concat(Enumerable.Repeat("key Space;wait 0.5;", 20)) + "click PauseButton;show", "medieval");
+			Assert.Contains("2: Knock down two runners with one shot 20 times (20 left)", screen);
 		}
 	}
 
