@@ -37,7 +37,7 @@ public class ObjectPool
 	}
 
 	/// <summary>
-	/// Assumes Initialize ran; replaces every instance, destroying only the plain ones.
+	/// Assumes Initialize ran; replaces every instance, destroying the old ones.
 	/// </summary>
 	public void Reset(GameObject prefab, GameObject upgradedPrefab = null)
 	{
@@ -50,6 +50,7 @@ public class ObjectPool
 			if(upgradedPrefab == null) {
 				upgradedPrefab = prefab;
 			}
+			GameObject.Destroy(upgradedPool[i]);
 			upgradedPool[i] = Object.Instantiate(upgradedPrefab) as GameObject;
 			upgradedPool[i].SetActive(false);
 		}
