@@ -583,6 +583,7 @@ public class GameControl : MonoBehaviour
 			{
 				fade = false;
 				fadeIn = true;
+				alpha = 0f;
 			}
 		}
 	}
