@@ -117,7 +117,7 @@ public class GravityCenter : MonoBehaviour
 		float forceAmount = this.ForceMultiplier / Mathf.Pow(dist, this.DistanceDampener);
 		Vector3 forceVec =  dir * forceAmount;
 		// Acceleration mode ignores mass, so light and heavy objects are pulled alike.
-		o.rigidbody.AddForceAtPosition(forceVec, new Vector3(), ForceMode.Acceleration);
+		o.rigidbody.AddForce(forceVec, ForceMode.Acceleration);
 	}
 	public void Hide()
 	{
