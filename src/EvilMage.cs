@@ -349,7 +349,7 @@ public class EvilMage : EnemyBase
 
     void StunUpdate()
     {
-        // _spellAcc is shared with casting, so the stun length depends on its value when hit.
+        // _spellAcc is shared with casting; BeforeStunUpdate clears it, so a stun lasts six seconds.
         if (_spellAcc < 6f)
         {
             _spellAcc += Time.deltaTime;
@@ -363,6 +363,7 @@ public class EvilMage : EnemyBase
     void BeforeStunUpdate()
     {
         base.animation.CrossFade("hit_ver2");
+        _spellAcc = 0f;
         PushState(EvilMageState.STUNNED);
     }
 

@@ -18,6 +18,9 @@ public class MedievalTests
 			Assert.Contains("shownEnemyTip_WhelpMedieval=1", host.Prefs);
 			string hit = host.Run(Start + "wait 4;look 21 13;key Space;wait 1;click PauseButton;show", "medieval");
 			Assert.Contains("3: Hit the evil mage 20 times (19 left)", hit);
+			// a hit stuns it for six seconds, also when it comes in a cast: a third ball finds it where the second stopped it
+			string stunned = host.Run(Start + "wait 7.5;look 18.4 12.8;key Space;wait 8.5;look 17 12.6;key Space;wait 4.5;key Space;wait 1;click PauseButton;show", "medieval");
+			Assert.Contains("3: Hit the evil mage 20 times (16 left)", stunned);
 		}
 	}
 
