@@ -205,8 +205,8 @@ public class WhelpEnemy : MonoBehaviour
 		// carried during the approach.
 		thrower.ManuallyCreateBomb();
 		
-		//move us towards the player and when we are close enough, attack player!
-		while ( Vector3.Distance(cannonTransform.position, this.transform.position) > 15f )
+		//move us towards the player until we are close enough and have attacked the player (a second in), even if we started close
+		while ( Vector3.Distance(cannonTransform.position, this.transform.position) > 15f || !animPlayed )
 		{
 			// Uses the fixed step because the loop advances once per fixed frame.
 			float deltaTime = Time.fixedDeltaTime;
