@@ -81,8 +81,11 @@ public class BombThrower : MonoBehaviour {
 	}
 
 	private IEnumerator DestroyCrt() {
+		GameObject bomb = instancedBomb;
 		yield return StartCoroutine( Clk.WaitSeconds(3.0f) );
-		Destroy(instancedBomb);
-		instancedBomb = null;
+		Destroy(bomb);
+		if(instancedBomb == bomb) {
+			instancedBomb = null;
+		}
 	}
 }
