@@ -53,14 +53,16 @@ public class Octopus : MonoBehaviour
 
 	private void OnWaveStart(WaveController.WaveInfo obj)
 	{
-		// Only acts while hidden; _hidden becomes false only when Show finishes its rise.
-		if (!_hidden)
+		// Only acts while hidden, or to send a shown octopus away from the chests; _hidden becomes
+		// false only when Show finishes its rise, and true only when Hide finishes its dive.
+		if (!_hidden && !JumpingChests.Instance.ChestsAreVisible)
 			return;
 
 		// The octopus never shows alongside the chests.
 		if (JumpingChests.Instance.ChestsAreVisible)
 		{
-		    StartCoroutine(Hide());
+		    if (!_hidden)
+		        StartCoroutine(Hide());
 		    return;
 		}
 		
@@ -97,9 +99,6 @@ public class Octopus : MonoBehaviour
 
 	private IEnumerator Hide()
 	{
-		// Set at once so OnWaveStart can start a new spawn while the dive is still under way.
-		_hidden = true;
-		
 		this.ObjectToAnimate.animation.CrossFade("dive");
 		this.GetComponent<AudioSource>().PlayOneShot(DiveSound);
 		
@@ -118,6 +117,8 @@ public class Octopus : MonoBehaviour
 		this.OctopusBody.transform.position = _hiddenPos;
 		this.OctopusBody.SetActive(false);
 		this.OctopusSplash.enableEmission = false;
+		// Set only once the dive is over, so a wave starting during the dive starts no new spawn.
+		_hidden = true;
 	}
 
 	public IEnumerator Show()
