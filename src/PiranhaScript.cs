@@ -35,8 +35,8 @@ public class PiranhaScript : MonoBehaviour {
 				foreach (RaycastHit hit in hits)
 				{
 					Rigidbody hitRb = hit.rigidbody;
-					// Only the first hit tagged bridge is pushed.
-					if (hitRb.CompareTag("bridge"))
+					// Only the first hit tagged bridge is pushed; static colliders have no rigidbody.
+					if (hitRb != null && hitRb.CompareTag("bridge"))
 					{
 						hitRb.AddForceAtPosition(bridgeImpulseForce, hit.point, ForceMode.Impulse);
 						break;
