@@ -49,7 +49,7 @@ public class SleepyEnemy : MonoBehaviour {
 
                 GetComponent<EnemyBase>().soundEmitter.PlayOneShot(SleepingSound);
                 wakeTime = Time.time + sleepDuration;
-				// Each sleeper adds one control slower; waking and dying each remove one, so the
+				// Each sleeper adds one control slower; waking or dying asleep removes it, so the
 				// count returns to zero.
 				GameControl.instance.cannon.NumControlSlowers++;
 				if (cannon.SleepyOverlay != null) cannon.SleepyOverlay.SetActive(true);
@@ -105,10 +105,13 @@ public class SleepyEnemy : MonoBehaviour {
 
 	void MsgEnemyDie (EnemyBase enemy) {
 		detachZzz ();
-		// Only a sleeper still counted gives its slower back, so the count is not decremented
-		// twice.
-		if (sleeping)
+		// Only a sleeper still counted gives its slower back; it then never wakes, so the count is
+		// not decremented twice and the body is not set walking.
+		if (sleeping) {
+			sleeping = false;
+			cannon.isSleepy = false;
 			GameControl.instance.cannon.NumControlSlowers--;
+		}
 	}
 	
 	void OnUnpauseGame () {
