@@ -10,7 +10,7 @@ public class CrawGuyMovement : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Start already sends the agent to destination 0, so nextPos begins at 1 and wraps to 0
-		// after the last entry.
+		// after the last entry (at once with a single destination).
 		nav = GetComponent<NavMeshAgent>();
 		nav.SetDestination(destinations[0].position);
 	}	
@@ -22,8 +22,9 @@ public class CrawGuyMovement : MonoBehaviour {
 			GetComponent<Rigidbody>().isKinematic = false;
 		}
 		
-		if(nav.remainingDistance < 1f){
-			nav.SetDestination(destinations[nextPos].position);
+		// While a path is pending its remaining distance is not yet known.
+		if(!nav.pathPending && nav.remainingDistance < 1f){
+			nav.SetDestination(destinations[nextPos % destinations.Length].position);
 			nextPos++;
 			
 			if(nextPos > destinations.Length-1){

@@ -241,6 +241,7 @@ namespace UnityEngine
 		public void Stop() { isStopped = true; }
 		public void Resume() { isStopped = false; }
 		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, destination) : 0f; } }
+		public bool pathPending { get { return false; } }	// the stand-in has its path at once
 		public Vector3 velocity { get; set; }
 	}
 }
