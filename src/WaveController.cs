@@ -197,7 +197,7 @@ public class WaveController : MonoBehaviour {
 			while (numSpawnedEnemies < currentWaveInfo.numSpawnedEnemies) {
 
 				// Find the time when we should spawn the next enemy.
-				float percent_wave = (float)numSpawnedEnemies / (float)(currentWaveInfo.numSpawnedEnemies - 1);	// Amount of the wave that has passed.
+				float percent_wave = (float)numSpawnedEnemies / (float)Mathf.Max(1, currentWaveInfo.numSpawnedEnemies - 1);	// Amount of the wave that has passed (a lone enemy spawns at once, at the lowest speed).
 				// Spawn times follow percent^curveExponent times waveDuration; with 5 enemies, an
 				// exponent of 2 and 10 s, the spawns fall at 0, 0.625, 2.5, 5.625 and 10 s.
 				float next_spawn_time = Mathf.Pow (percent_wave, currentWaveInfo.curveExponent) * currentWaveInfo.waveDuration;
