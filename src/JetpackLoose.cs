@@ -70,7 +70,7 @@ public class JetpackLoose : MonoBehaviour
         GetComponentInChildren<ParticleSystem>().enableEmission = false;
         // Waits for the explosion particles to play before destroying everything.
         yield return new WaitForSeconds(2.1f);
-        Destroy(ExplosionParticles);
+        Destroy(ExplosionParticles.gameObject);
         Destroy(gameObject);
     }
 }

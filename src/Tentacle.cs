@@ -100,7 +100,7 @@ public class Tentacle : MonoBehaviour
 			_velocity = _dir * UnityEngine.Random.Range(0.6f * MaxSpeedMag, MaxSpeedMag);
 		}
 
-		this.transform.position += _velocity * Time.deltaTime * Time.timeScale;
+		this.transform.position += _velocity * Time.deltaTime;
 
 		// A pending micro-dive sinks the tentacle at 2 units/s until its end time; the rest of the
 		// time it rises back to the surfaced height.
@@ -126,7 +126,7 @@ public class Tentacle : MonoBehaviour
 		if (this.transform.position.y - _boundaries.Bottom.y > 0.0f)
 		{
 			// Diving and emerging move 4 units/s and are frame-rate independent.
-			_velocity = Vector3.down * Time.deltaTime* Time.timeScale * 4.0f ;
+			_velocity = Vector3.down * Time.deltaTime * 4.0f ;
 			this.transform.position += _velocity;
 		}
 		else 
@@ -141,7 +141,7 @@ public class Tentacle : MonoBehaviour
 	{
 		if (this.transform.position.y - _boundaries.Bottom.y < _yDelta)
 		{
-			_velocity = Vector3.up * Time.deltaTime* Time.timeScale * 4.0f;
+			_velocity = Vector3.up * Time.deltaTime * 4.0f;
 			this.transform.position += _velocity;
 		}
 		else 

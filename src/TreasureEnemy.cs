@@ -18,9 +18,11 @@ public class TreasureEnemy : MonoBehaviour {
 		// Copies every material into a per-instance one so the _Blend pulse below changes only
 		// this enemy, not other objects sharing the same asset.
 		foreach ( Renderer r in GetComponentsInChildren<Renderer>() ) {
-			for ( int i = 0; i < r.materials.Length; ++i ) {
-				r.materials[i] = (Material)Instantiate(r.materials[i]);
+			Material[] materials = r.sharedMaterials;
+			for ( int i = 0; i < materials.Length; ++i ) {
+				materials[i] = (Material)Instantiate(materials[i]);
 			}
+			r.materials = materials;
 		}
 	}
 

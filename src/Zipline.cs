@@ -53,7 +53,7 @@ public class Zipline : MonoBehaviour
             //Start and target position
             RopeVertices[i] = Vector3.Lerp(LeftAnchor.position, RightAnchor.position, t);
             //Bezier recalc
-            RopeVertices[i] += Vector3.down * CurveHeight * Mathf.Sin(Mathf.PI * t)*Mathf.Max(0.0f, 17.3f - Vector3.Distance(RopeVertices[0], RopeVertices[8])/2.0f);
+            RopeVertices[i] += Vector3.down * CurveHeight * Mathf.Sin(Mathf.PI * t)*Mathf.Max(0.0f, 17.3f - Vector3.Distance(LeftAnchor.position, RightAnchor.position)/2.0f);
             //Write node position
             _rope.SetPosition(i, RopeVertices[i]);
         }
