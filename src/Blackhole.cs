@@ -45,7 +45,7 @@ public class Blackhole : MonoBehaviour
         if (_targetPos != Vector3.zero && !PauseControl.instance.gamePaused)
         {
             // 8 units per second toward the target; stops once within 0.1 units.
-            transform.position += (_targetPos - transform.position).normalized * Time.deltaTime * Time.timeScale * 8;
+            transform.position += (_targetPos - transform.position).normalized * Time.deltaTime * 8;
             if (Vector3.Distance(transform.position, _targetPos) < 0.1f)
             {
                 _targetPos = Vector3.zero;

@@ -158,7 +158,7 @@ public class GravityCenter : MonoBehaviour
 		{
 			v = 10.0f - ((_yDelta - d)/_yDelta) * 10.0f;
 		}
-		this.transform.position += Vector3.up * v * Time.deltaTime * Time.timeScale;
+		this.transform.position += Vector3.up * v * Time.deltaTime;
 		this.transform.rotation *= Quaternion.Euler(0.0f, (-2.0f)* Time.deltaTime, 0.0f);
 		
 		// Arrival within 0.05 units counts as reached; the time base resets so hover and colour
@@ -171,7 +171,7 @@ public class GravityCenter : MonoBehaviour
     }
     void DivingUpdate()
     {
-		this.transform.position += Vector3.down * 10.0f * Time.deltaTime * Time.timeScale;
+		this.transform.position += Vector3.down * 10.0f * Time.deltaTime;
 		this.transform.rotation *= Quaternion.Euler(0.0f, Time.deltaTime* this.ForceMultiplier * 0.15f, 0.0f);
 		if (_originalPosition.y - this.transform.position.y > _yDelta)
 		{
