@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class Balloons : MonoBehaviour {
 	public void OnCollisionEnter(Collision collision) {
-		Transform obj = transform;
+		Transform ancestor = transform;
 		BalloonsEnemy script = null;
 		// Walks up the parents to find the BalloonsEnemy that owns these balloons; a hit without
 		// one does nothing.
-		for(; obj != null; obj=obj.parent) {
-			script = obj.gameObject.GetComponent<BalloonsEnemy>();
+		for(; ancestor != null; ancestor=ancestor.parent) {
+			script = ancestor.gameObject.GetComponent<BalloonsEnemy>();
 			if(script != null) {
 				break;
 			}
