@@ -57,9 +57,9 @@ public class BirdMovement : MonoBehaviour {
 
 
 		Vector3 posTarget = _path.Get (_pathIndex + 1);
-		Vector3 target = (posTarget - transform.position).normalized * 5.0f;
+		Vector3 velocity = (posTarget - transform.position).normalized * 5.0f;
 		
-		GetComponent<Rigidbody>().velocity = target;
+		GetComponent<Rigidbody>().velocity = velocity;
 		
 		if ((transform.position - posTarget).magnitude < 1.5f) {
 			++_pathIndex;
@@ -78,7 +78,6 @@ public class BirdMovement : MonoBehaviour {
 			}
 		}
 		
-		var newRot = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(GetComponent<Rigidbody>().velocity), Time.deltaTime );
-		transform.rotation = newRot;
+		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(GetComponent<Rigidbody>().velocity), Time.deltaTime );
 	}
 }

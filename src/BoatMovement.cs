@@ -21,8 +21,8 @@ public class BoatMovement : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// A scene object named "BoatPaths" must exist; each boat picks one of its paths at random.
-		GameObject patchCtnObj = GameObject.Find ("BoatPaths");
-		PathCtn = patchCtnObj.GetComponent<PathContainer>();
+		GameObject pathCtnObj = GameObject.Find ("BoatPaths");
+		PathCtn = pathCtnObj.GetComponent<PathContainer>();
 		_path = PathCtn.Paths[Random.Range(0, PathCtn.Paths.Length)];
 		_pathIndex = 0;
 		
@@ -58,9 +58,9 @@ public class BoatMovement : MonoBehaviour {
 		}
 
 		Vector3 posTarget = _path.Get (_pathIndex + 1);
-		Vector3 target = (posTarget - transform.position).normalized * 5.0f;
+		Vector3 velocity = (posTarget - transform.position).normalized * 5.0f;
 		
-		GetComponent<Rigidbody>().velocity = target;
+		GetComponent<Rigidbody>().velocity = velocity;
 		
 		if ((transform.position - posTarget).magnitude < 1.5f) {
 			// Pauses at even-indexed targets, including point 0 after a wrap; time == 0 means no
@@ -90,7 +90,6 @@ public class BoatMovement : MonoBehaviour {
 			}
 		}
 		
-		var newRot = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(GetComponent<Rigidbody>().velocity), Time.deltaTime );
-		transform.rotation = newRot;
+		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(GetComponent<Rigidbody>().velocity), Time.deltaTime );
 	}
 }

@@ -15,8 +15,8 @@ public class SharkMovement : MonoBehaviour {
 	void Start () {
 		// A scene object named "SharkPaths" must exist; each shark picks one of its paths at
 		// random.
-		GameObject patchCtnObj = GameObject.Find ("SharkPaths");
-		PathCtn = patchCtnObj.GetComponent<PathContainer>();
+		GameObject pathCtnObj = GameObject.Find ("SharkPaths");
+		PathCtn = pathCtnObj.GetComponent<PathContainer>();
 		_path = PathCtn.Paths[Random.Range(0, PathCtn.Paths.Length)];
 		_pathIndex = 0;
 		
@@ -32,9 +32,9 @@ public class SharkMovement : MonoBehaviour {
 			return;
 		
 		Vector3 posTarget = _path.Get (_pathIndex + 1);
-		Vector3 target = (posTarget - transform.position).normalized * 5.0f;
+		Vector3 velocity = (posTarget - transform.position).normalized * 5.0f;
 
-		GetComponent<Rigidbody>().velocity = target;
+		GetComponent<Rigidbody>().velocity = velocity;
 		
 		if ((transform.position - posTarget).magnitude < 1.5f) {
 			// At even-indexed targets the shark stops for about three seconds with Bite on; time
@@ -64,8 +64,7 @@ public class SharkMovement : MonoBehaviour {
 			}
 		}
 
-		var newRot = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(GetComponent<Rigidbody>().velocity), Time.deltaTime );
-		transform.rotation = newRot;
+		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(GetComponent<Rigidbody>().velocity), Time.deltaTime );
 	}
 	
 	void OnTriggerEnter(Collider other) {
