@@ -14,9 +14,9 @@ public class BirdMovement : MonoBehaviour {
 	float rotX = 0.0f;
 	float rotXmax = 5.0f;
 	float rotXmin = -5.0f;
-	float rotY = 0.0f;
-	float rotYmax = 5.0f;
-	float rotYmin = -5.0f;
+	float rotZ = 0.0f;
+	float rotZmax = 5.0f;
+	float rotZmin = -5.0f;
 	int speed = 10;
 	int direction = 1;
 
@@ -34,9 +34,8 @@ public class BirdMovement : MonoBehaviour {
 		// While the Rigidbody is kinematic the bird neither rolls nor moves along its path.
 		if (GetComponent<Rigidbody>().isKinematic) return;
 		
-		transform.localEulerAngles = new Vector3 (rotX, transform.localEulerAngles.y, rotY);
-		// rotX and rotY share one direction, so both swing together; rotY is applied to the z
-		// angle.
+		transform.localEulerAngles = new Vector3 (rotX, transform.localEulerAngles.y, rotZ);
+		// rotX and rotZ share one direction, so both swing together.
 		rotX += Time.deltaTime * direction * speed;
 		if (rotX > rotXmax) {
 			rotX = rotXmax;
@@ -46,12 +45,12 @@ public class BirdMovement : MonoBehaviour {
 			direction = 1;
 		}
 
-		rotY += Time.deltaTime * direction * speed;
-		if (rotY > rotYmax) {
-			rotY = rotYmax;
+		rotZ += Time.deltaTime * direction * speed;
+		if (rotZ > rotZmax) {
+			rotZ = rotZmax;
 			direction = -1;
-		} else if (rotY < rotYmin) {
-			rotY = rotYmin;
+		} else if (rotZ < rotZmin) {
+			rotZ = rotZmin;
 			direction = 1;
 		}
 

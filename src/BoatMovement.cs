@@ -14,7 +14,7 @@ public class BoatMovement : MonoBehaviour {
 	public float rotZmin = -5.0f;
 	public int speed = 10;
 	float rotX = 0.0f;
-	float rotY = 0.0f;
+	float rotZ = 0.0f;
 	int direction = 1;
 
 
@@ -37,7 +37,7 @@ public class BoatMovement : MonoBehaviour {
 			return;
 
 
-		transform.localEulerAngles = new Vector3 (rotX, transform.localEulerAngles.y, rotY);
+		transform.localEulerAngles = new Vector3 (rotX, transform.localEulerAngles.y, rotZ);
 		rotX += Time.deltaTime * direction * speed;
 		if (rotX > rotXmax) {
 			rotX = rotXmax;
@@ -47,13 +47,12 @@ public class BoatMovement : MonoBehaviour {
 			direction = 1;
 		}
 		
-		rotY += Time.deltaTime * direction * speed;
-		// The rotZ limits clamp rotY, which is applied to the z angle.
-		if (rotY > rotZmax) {
-			rotY = rotZmax;
+		rotZ += Time.deltaTime * direction * speed;
+		if (rotZ > rotZmax) {
+			rotZ = rotZmax;
 			direction = -1;
-		} else if (rotY < rotZmin) {
-			rotY = rotZmin;
+		} else if (rotZ < rotZmin) {
+			rotZ = rotZmin;
 			direction = 1;
 		}
 
