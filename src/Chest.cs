@@ -70,20 +70,20 @@ public class Chest : MonoBehaviour {
 		// -0.35 at 0.4 s.
 		if ( _timeToDip > 0 )
 		{
-			var dipVector = 0.0f ;
+			var dipOffset = 0.0f ;
 			if ( Time.time - _timeToDip < 0.2f )
 			{
-				dipVector = Mathf.Sin((Time.time - _timeToDip) / 0.2f * Mathf.PI / 2.0f) * -_dipAmount;
+				dipOffset = Mathf.Sin((Time.time - _timeToDip) / 0.2f * Mathf.PI / 2.0f) * -_dipAmount;
 			}
 			else if ( Time.time - _timeToDip  < 0.6f )
 			{
-				dipVector = Mathf.Cos((Time.time - _timeToDip - 0.2f ) / 0.4f * Mathf.PI / 2.0f)* -_dipAmount;
+				dipOffset = Mathf.Cos((Time.time - _timeToDip - 0.2f ) / 0.4f * Mathf.PI / 2.0f)* -_dipAmount;
 			}
 			else 
 			{
 				_timeToDip = -1;
 			}
-			translation += new Vector3(0.0f , dipVector , 0.0f);
+			translation += new Vector3(0.0f , dipOffset , 0.0f);
 		}
 
 		this.transform.localPosition = initialPosition + translation;
