@@ -120,16 +120,16 @@ public class EnemyBase : MonoBehaviour
 			// themes 1 and 2, a roll of 0.4 misses theme 1, drops to 0.1 and picks theme 2. If the
 			// Chances add up to less than 1, the rest goes to theme 0.
 			this._activePropTheme = this.PropThemes[0];
-			float rt = UnityEngine.Random.Range(0f, 1f);
+			float roll = UnityEngine.Random.Range(0f, 1f);
 			for (var i = 1; i < this.PropThemes.Length; i++)
 			{
-				if (rt <= this.PropThemes[i].Chance)
+				if (roll <= this.PropThemes[i].Chance)
 				{
 					this._activePropTheme = this.PropThemes[i];
 					propThemeIsSet = true;
 					break;
 				}
-				rt -= this.PropThemes[i].Chance;
+				roll -= this.PropThemes[i].Chance;
 			}
 		}
 
@@ -137,7 +137,7 @@ public class EnemyBase : MonoBehaviour
 
         foreach (var theme in this.PropThemes)
         {
-            var isActivePropTheme = (object)theme == (object)this._activePropTheme;
+            var isActivePropTheme = theme == this._activePropTheme;
 			var propsToHide = new List<PropList>(theme.Slots);
 			// This runs only when the fallback theme won. It keeps a random count from 0 to
 			// Slots.Length of slots and removes random slots until that many remain. Despite its
@@ -207,8 +207,7 @@ public class EnemyBase : MonoBehaviour
 		// The spawn life is kept so that Update can draw the bar as life/startLife and choose its
 		// colour.
 		startLife = life;
-        CapsuleCollider _coll = GetComponent<CapsuleCollider>();
-		collRadius = _coll.radius;
+		collRadius = GetComponent<CapsuleCollider>().radius;
 		
 		soundEmitter.PlayOneShot(spawnSound);
 		
@@ -572,9 +571,9 @@ public class EnemyBase : MonoBehaviour
 		rootBone.rigidbody.AddRelativeTorque(UnityEngine.Random.insideUnitSphere*120,ForceMode.VelocityChange);
 		gameObject.SetActive(true);
 		
-		GameObject go2 = new GameObject("screamer");
-		go2.transform.parent = gameObject.transform;
-		go2.AddComponent<Screamer>();
+		GameObject ragdollScreamer = new GameObject("screamer");
+		ragdollScreamer.transform.parent = gameObject.transform;
+		ragdollScreamer.AddComponent<Screamer>();
 	}
 	private float tempoInicial;
 	
