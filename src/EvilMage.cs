@@ -255,9 +255,9 @@ public class EvilMage : EnemyBase
                 _pathIndex++;
                 if (_states.Peek() == EvilMageState.CYCLING)
                 {
-                    var val = UnityEngine.Random.Range(0f, 1f);
+                    var roll = UnityEngine.Random.Range(0f, 1f);
                     // Each reached waypoint has a 10% chance to start a cast.
-                    if (val >= 0 && val <= 0.1f)
+                    if (roll >= 0 && roll <= 0.1f)
                     {
                         PushState(EvilMageState.BEFORE_CASTING);
                     }

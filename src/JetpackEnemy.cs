@@ -22,9 +22,9 @@ public class JetpackEnemy : EnemyScript {
 
 	    anim.Play("idle");
 
-        GameObject mm = GameObject.Find("JetpackPaths");
+        GameObject pathCtnObj = GameObject.Find("JetpackPaths");
        
-        PathCtn = mm.GetComponent<PathContainer>();
+        PathCtn = pathCtnObj.GetComponent<PathContainer>();
 
         _path = PathCtn.Paths[Random.Range(0,PathCtn.Paths.Length)];
         _pathIndex = 0;

@@ -51,7 +51,7 @@ public class Octopus : MonoBehaviour
 	}
 
 
-	private void OnWaveStart(WaveController.WaveInfo obj)
+	private void OnWaveStart(WaveController.WaveInfo wave)
 	{
 		// Only acts while hidden, or to send a shown octopus away from the chests; _hidden becomes
 		// false only when Show finishes its rise, and true only when Hide finishes its dive.

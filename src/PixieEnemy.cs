@@ -83,8 +83,8 @@ public class PixieEnemy : EnemyScript {
             if (rigidbody.velocity != Vector3.zero)
             {
                 // Tilts the heading 35 degrees about z while moving.
-                var vector = Quaternion.Euler(0, 0, 35)*rigidbody.velocity;
-                transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(vector), 80f * Time.deltaTime);
+                var heading = Quaternion.Euler(0, 0, 35)*rigidbody.velocity;
+                transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(heading), 80f * Time.deltaTime);
             }
             else
             {
