@@ -41,9 +41,9 @@ public class Tank : MonoBehaviour {
         yield return StartCoroutine(Clk.WaitSeconds(0.1f));
 
         GameObject ball = (GameObject)GameObject.Instantiate(CannonballPrefab);
-        var smoke = ball.AddComponent<DestroyAfterTimeout>();
-        smoke.timeout = 5;
-        smoke.smokeParticle = SmokePrefab;
+        var destroyAfterTimeout = ball.AddComponent<DestroyAfterTimeout>();
+        destroyAfterTimeout.timeout = 5;
+        destroyAfterTimeout.smokeParticle = SmokePrefab;
         ball.AddComponent<TankBallScript>();
 
         ParticleSystem particle_sys = ball.GetComponent<ParticleSystem>();

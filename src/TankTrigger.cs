@@ -33,8 +33,8 @@ public class TankTrigger : MonoBehaviour
 
         // Only the first trigger of the group to start rises; the rest wait to be chosen by
         // HideDownCoroutine.
-        var coundDown = OtherTankTriggers.Any(otherTankTrigger => otherTankTrigger.Started);
-        if (!coundDown)
+        var anotherStarted = OtherTankTriggers.Any(otherTankTrigger => otherTankTrigger.Started);
+        if (!anotherStarted)
         {
             ShowUp();   
         }

@@ -191,12 +191,12 @@ public class Tentacle : MonoBehaviour
 		
 		// Hits chain: each adds 1.2 s after the earliest queued end, not the latest. Two quick
 		// hits give ends at t+1.2 and t+2.4; the first dequeues after its end.
-		var dt = Time.time;
+		var diveStart = Time.time;
 		if (_microDiveEvents.Count != 0)
 		{
-			dt = _microDiveEvents.Peek();
+			diveStart = _microDiveEvents.Peek();
 		}
-		_microDiveEvents.Enqueue( dt + 1.2f );
+		_microDiveEvents.Enqueue( diveStart + 1.2f );
 
 	}
 

@@ -4,11 +4,11 @@ public class TentacleCollider : MonoBehaviour {
 
 	public Tentacle TentacleB;
 	
-	private void OnCollisionEnter (Collision co)
+	private void OnCollisionEnter (Collision collision)
 	{
 		// Only collisions whose rigidbody carries CannonballScript count as hits; others are
 		// ignored.
-		if (co.rigidbody != null && co.rigidbody.gameObject.GetComponent<CannonballScript>() != null)
+		if (collision.rigidbody != null && collision.rigidbody.gameObject.GetComponent<CannonballScript>() != null)
 		{
 			TentacleB.OnHit ();
 			MissionsControl.Instance.OnTentacleHit ();
