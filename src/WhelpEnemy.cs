@@ -72,13 +72,13 @@ public class WhelpEnemy : MonoBehaviour
 	
 	public void DisplayTooltip()
 	{
-		string witchMedievalTutorial = "shownEnemyTip_WhelpMedieval";
+		string tipKey = "shownEnemyTip_WhelpMedieval";
 
 		// Only records that the tip was seen; the key is stored as 1 once and left alone
 		// afterwards.
-		if (PlayerPrefs.GetInt(witchMedievalTutorial,  0) != 1)
+		if (PlayerPrefs.GetInt(tipKey,  0) != 1)
 		{
-		 	PlayerPrefs.SetInt( witchMedievalTutorial, 1);
+		 	PlayerPrefs.SetInt( tipKey, 1);
 		}
 		
 	}
@@ -116,13 +116,13 @@ public class WhelpEnemy : MonoBehaviour
 			}
 				
 			// X rotation is dropped so the whelp does not pitch with its target.
-			Quaternion r = Quaternion.Euler(0, _targetTransform.rotation.eulerAngles.y, 
+			Quaternion targetRotation = Quaternion.Euler(0, _targetTransform.rotation.eulerAngles.y, 
 				_targetTransform.rotation.eulerAngles.z);
 			
 			//lerp our rotation to match our target's, but only allow our local y and z values to change (do not adjust x).
 			this.transform.rotation = Quaternion.Lerp ( 
 				this.transform.rotation,
-				r,
+				targetRotation,
 				Time.deltaTime);
 			
 		
@@ -196,7 +196,7 @@ public class WhelpEnemy : MonoBehaviour
 		Vector3 directionToPlayer = (cannonTransform.position - this.transform.position).normalized;
 		
 		//time at beginning of loop
-		float ti = Time.time;
+		float loopStart = Time.time;
 		bool animPlayed = false;
 		
 		//Manually spawn the fire through the BombThrower Component
@@ -221,7 +221,7 @@ public class WhelpEnemy : MonoBehaviour
 				deltaTime / 2f);
 			
 			//check if a second has elapsed, and the animation has not been played yet
-			if ( Time.time - ti >= 1 && !animPlayed)
+			if ( Time.time - loopStart >= 1 && !animPlayed)
 			{
 				// Release happens at most once and only while not stunned.
 				if ( _stunned == false )
