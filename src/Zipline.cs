@@ -6,7 +6,7 @@ using UnityEngine;
 public class Zipline : MonoBehaviour
 {
     /// <summary>
-    /// Must stay 9: the curve code divides by 8 and reads vertex 8 as the far end.
+    /// Must stay 9: the curve code divides by 8 to run t from 0 to 1 across the vertices.
     /// </summary>
     private const int NumVertices = 9;
 
