@@ -138,19 +138,18 @@ public class EnemyBase : MonoBehaviour
         foreach (var theme in this.PropThemes)
         {
             var isActivePropTheme = theme == this._activePropTheme;
-			var propsToHide = new List<PropList>(theme.Slots);
+			var keptSlots = new List<PropList>(theme.Slots);
 			// This runs only when the fallback theme won. It keeps a random count from 0 to
-			// Slots.Length of slots and removes random slots until that many remain. Despite its
-			// name, propsToHide ends up holding the slots that will be shown.
+			// Slots.Length of slots and removes random slots until that many remain.
 			if(!propThemeIsSet)
 			{
 				int propsToShow = UnityEngine.Random.Range(0, theme.Slots.Length+1);
 				if(propsToShow < theme.Slots.Length)
 				{
 					
-					while(propsToHide.Count>propsToShow)
+					while(keptSlots.Count>propsToShow)
 					{
-						propsToHide.RemoveAt(UnityEngine.Random.Range(0, propsToHide.Count));
+						keptSlots.RemoveAt(UnityEngine.Random.Range(0, keptSlots.Count));
 					}
 				}
 			}
@@ -166,7 +165,7 @@ public class EnemyBase : MonoBehaviour
                     var prop = slot.Props[a];
 					// Props are shown only on the active theme and only for the chosen index. With
 					// the fallback theme, a prop also needs its slot to be among the kept slots.
-					prop.SetActive(isActivePropTheme && a == propChoice && (propThemeIsSet || propsToHide.Contains(slot)));
+					prop.SetActive(isActivePropTheme && a == propChoice && (propThemeIsSet || keptSlots.Contains(slot)));
                     prop.collider.enabled = false;
                     prop.rigidbody.isKinematic = true;
                 }
