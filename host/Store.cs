@@ -48,7 +48,7 @@ public static partial class Scenes
 	/// <summary>A gazeable place on a store panel, in pixels.</summary>
 	static Transform Tap(Transform t, float x, float y, float w, float h)
 	{
-		t.gameObject.layer = 5;
+		t.gameObject.layer = UILayer;
 		t.localPosition = new Vector3(x, y, 0);
 		t.gameObject.AddComponent<BoxCollider>().size = new Vector3(w, h, 100);
 		return t;
