@@ -94,9 +94,9 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (value == activeSelfValue) return;
-			bool was = activeInHierarchy;
+			bool wasActive = activeInHierarchy;
 			activeSelfValue = value;
-			if (was != activeInHierarchy) Engine.ActivationChanged(this, value);
+			if (wasActive != activeInHierarchy) Engine.ActivationChanged(this, value);
 		}
 
 		public bool CompareTag(string t) { return tag == t; }

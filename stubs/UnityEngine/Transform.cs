@@ -24,14 +24,14 @@ namespace UnityEngine
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Vector3 pos = position; Quaternion rot = rotation;
-			bool was = gameObject.activeInHierarchy;
+			bool wasActive = gameObject.activeInHierarchy;
 			if (_parent != null) _parent.children.Remove(this);
 			else Engine.roots.Remove(gameObject);
 			_parent = p;
 			if (p != null) p.children.Add(this);
 			else Engine.roots.Add(gameObject);
 			if (worldPositionStays) { position = pos; rotation = rot; }
-			if (was != gameObject.activeInHierarchy) Engine.ActivationChanged(gameObject, !was);
+			if (wasActive != gameObject.activeInHierarchy) Engine.ActivationChanged(gameObject, !wasActive);
 		}
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
 		public int childCount { get { return children.Count; } }
