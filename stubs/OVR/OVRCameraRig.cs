@@ -14,8 +14,7 @@ public class OVRCameraRig : MonoBehaviour
 		if (rightEyeAnchor != null) return;
 		rightEyeAnchor = transform.FindChild("RightEyeAnchor");
 		if (rightEyeAnchor != null) return;
-		GameObject eye = new GameObject("RightEyeAnchor");
-		rightEyeAnchor = eye.transform;
+		rightEyeAnchor = new GameObject("RightEyeAnchor").transform;
 		rightEyeAnchor.parent = transform;
 		rightEyeAnchor.localPosition = Vector3.zero;
 		rightEyeAnchor.localRotation = Quaternion.identity;

@@ -275,8 +275,7 @@ namespace UnityEngine
 			try
 			{
 				ParameterInfo[] ps = m.GetParameters();
-				object r = m.Invoke(b, ps.Length == 0 ? null : new[] { value ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) });
-				IEnumerator routine = r as IEnumerator;
+				IEnumerator routine = m.Invoke(b, ps.Length == 0 ? null : new[] { value ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) }) as IEnumerator;
 				if (routine != null && !b.destroyed) StartRoutine(b, routine, name);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }

@@ -71,8 +71,7 @@ namespace UnityEngine
 		public GameObject(string name)
 		{
 			this.name = name;
-			Transform t = new Transform();
-			Attach(t);
+			Attach(new Transform());
 			Engine.roots.Add(this);
 		}
 		public GameObject(string name, params Type[] types) : this(name)
