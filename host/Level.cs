@@ -284,12 +284,12 @@ public static partial class Scenes
 		pauseControl.hideHud = hud;
 
 		// the game itself
-		GameObject gameObject = Go("GameControl");
-		gameObject.AddComponent<AudioSource>();
-		MusicControl music = gameObject.AddComponent<MusicControl>();
-		music.GameMusicAudioSource = Go("GameMusic", gameObject.transform).AddComponent<AudioSource>();
-		music.IngameStoreMusicAudioSource = Go("StoreMusic", gameObject.transform).AddComponent<AudioSource>();
-		GameControl game = gameObject.AddComponent<GameControl>();
+		GameObject controlObject = Go("GameControl");
+		controlObject.AddComponent<AudioSource>();
+		MusicControl music = controlObject.AddComponent<MusicControl>();
+		music.GameMusicAudioSource = Go("GameMusic", controlObject.transform).AddComponent<AudioSource>();
+		music.IngameStoreMusicAudioSource = Go("StoreMusic", controlObject.transform).AddComponent<AudioSource>();
+		GameControl game = controlObject.AddComponent<GameControl>();
 		game.cannon = cannon; game.waveController = waves; game.OVRCamera = camera;
 		game.pause = pause.transform; game.gameOverScreen = gameOver; game.gameOverLabel = gameOverLabel.transform;
 		game.Store = store.transform; game.RewardScreen = reward.transform;
