@@ -86,8 +86,7 @@ public class CannonScript : MonoBehaviour {
 	/// rather than making a new one.
 	/// </summary>
 	public void ReinitCannon() {
-		string current_cannon = StoreInfo.Get().equippedCannon;
-		this.cannon_id = current_cannon;
+		this.cannon_id = StoreInfo.Get().equippedCannon;
 		
 		this.speedBall = PlayerPrefs.GetInt("speedBall", 1);
 		this.strenghtBall = PlayerPrefs.GetInt("strenghtBall", 1);
@@ -248,30 +247,30 @@ public class CannonScript : MonoBehaviour {
 		MissionsControl.Instance.OnCannonFired();
 		
         // Critical Hit
-		float ch = 0f;
+		float criticalChance = 0f;
 		// Critical levels 1 to 5 give 3, 7, 10, 20 and 30 percent; any other level gives none.
 		if(this.criticalHit == 1)
 		{
-			ch = 3.0f;
+			criticalChance = 3.0f;
 		}
 		else if(this.criticalHit == 2)
 		{
-			ch = 7.0f;
+			criticalChance = 7.0f;
 		}
 		else if(this.criticalHit == 3)
 		{
-			ch = 10.0f;
+			criticalChance = 10.0f;
 		}
 		else if(this.criticalHit == 4)
 		{
-			ch = 20.0f;
+			criticalChance = 20.0f;
 		}
 		else if(this.criticalHit == 5)
 		{
-			ch = 30.0f;
+			criticalChance = 30.0f;
 		}
-		ch /= 100f;
-		bool upgradedShot = (Random.Range(0f,1f) < ch);
+		criticalChance /= 100f;
+		bool upgradedShot = (Random.Range(0f,1f) < criticalChance);
 		// disable stealth cannon's recoil
 		if (this.cannon_id!="stealth") {
 			// Restarting stops an older recoil so two never move the mesh at once.
