@@ -28,26 +28,26 @@ public class CannonInfoDb {
 			
 			// read cannon model/mesh
 			line = reader.ReadLine();
-			string[] arr = line.Split(' ');
-			info.cannonMesh = arr[0];
+			string[] tokens = line.Split(' ');
+			info.cannonMesh = tokens[0];
 			// The material is read only when there are exactly two tokens.
-			if (arr.Length == 2) {
-				info.cannonMaterial = arr[1];
+			if (tokens.Length == 2) {
+				info.cannonMaterial = tokens[1];
 			}
 			
 			// read cannonball mesh/mat
 			line = reader.ReadLine();
-			arr = line.Split(' ');
-			info.cannonballMesh = arr[0];
-			if (arr.Length == 2) {
-				info.cannonballMaterial = arr[1];
+			tokens = line.Split(' ');
+			info.cannonballMesh = tokens[0];
+			if (tokens.Length == 2) {
+				info.cannonballMaterial = tokens[1];
 			}
 			
 			// read misc properties
 			line = reader.ReadLine();
-			arr = line.Split(' ');
+			tokens = line.Split(' ');
 			info.showHudCrosshair = false;
-			foreach (string prop in arr) {
+			foreach (string prop in tokens) {
 				if (prop == "show_crosshair") {
 					info.showHudCrosshair = true;
 				}
@@ -72,11 +72,11 @@ public class CannonInfoDb {
 			
 			// read special chance
 			line = reader.ReadLine();
-			arr = line.Split('/');
+			tokens = line.Split('/');
 			for (int i = 0; i < 3; ++i) {
 				// Fewer than three parts or a non-numeric part throws; parts past the third are
 				// ignored.
-				info.specialChanceByLevel[i] = Int32.Parse(arr[i]);
+				info.specialChanceByLevel[i] = Int32.Parse(tokens[i]);
 			}
 			
 			// read distance cannon flag
