@@ -150,15 +150,15 @@ public class GravityCenter : MonoBehaviour
 
     void EmergingUpdate()
     {
-    	float v = 10.0f;
-		float d = _originalPosition.y - this.transform.position.y;
-		// Speed is a constant 10 for the first 80% of the rise, then falls linearly; e.g. with 20%
-		// of the distance left it is 8, near the top almost 0.
-		if (d / _yDelta > 0.8f)
+    	float speed = 10.0f;
+		float distanceLeft = _originalPosition.y - this.transform.position.y;
+		// While more than 80% of the rise is left the speed falls linearly from 10 to 8; for the
+		// last 80% it is a constant 10.
+		if (distanceLeft / _yDelta > 0.8f)
 		{
-			v = 10.0f - ((_yDelta - d)/_yDelta) * 10.0f;
+			speed = 10.0f - ((_yDelta - distanceLeft)/_yDelta) * 10.0f;
 		}
-		this.transform.position += Vector3.up * v * Time.deltaTime;
+		this.transform.position += Vector3.up * speed * Time.deltaTime;
 		this.transform.rotation *= Quaternion.Euler(0.0f, (-2.0f)* Time.deltaTime, 0.0f);
 		
 		// Arrival within 0.05 units counts as reached; the time base resets so hover and colour
