@@ -21,8 +21,7 @@ public class AnvilSpawner : MonoBehaviour {
 		anvilPrefab = LevelHacks.instance.anvilObject;
 		Vector3 spawn_pos = spawnCenter.transform.position;
 		// Spawning starts one radius left of the centre.
-		float base_spawn_pos = spawn_pos.x - spawnRadius;
-		spawn_pos.x = base_spawn_pos;
+		spawn_pos.x = spawn_pos.x - spawnRadius;
 		
 		GameObject[] anvils = new GameObject[7];
 		for (int i = 0; i < anvils.Length; i++) {
@@ -33,8 +32,8 @@ public class AnvilSpawner : MonoBehaviour {
 			anvils[i] = Instantiate(anvilPrefab, spawn_pos, Quaternion.identity) as GameObject;
 			anvils[i].rigidbody.AddForce(Vector3.down * downwardsForce, ForceMode.VelocityChange);
 			anvils[i].audio.PlayOneShot(fallingSound, 0.3f);
-			// Anvils 1 and 4 reuse the previous x and get a backward push instead of stepping
-			// right, so five x positions cover seven anvils: -r, -0.5r, 0, 0.5r, r.
+			// Anvils 1 and 4 get a backward push instead of a step right, so the next anvil drops
+			// at the same x; five x positions cover seven anvils: -r, -0.5r, 0, 0.5r, r.
 			if (i == 1 || i == 4) {
 				anvils[i].rigidbody.AddForce(Vector3.forward * -3.0f, ForceMode.VelocityChange);
 			} else {
