@@ -44,10 +44,10 @@ public class BoxingGlove : MonoBehaviour {
 		Vector3 oldPosition = glove.transform.localPosition;
 		
 		glove.transform.localPosition = new Vector3(0, 0, 2);
-		SpringJoint nj = glove.AddComponent<SpringJoint>();
-		nj.spring = 10000;
-		nj.damper = 2000;
-		nj.anchor = new Vector3(0, 0, -8);
+		SpringJoint joint = glove.AddComponent<SpringJoint>();
+		joint.spring = 10000;
+		joint.damper = 2000;
+		joint.anchor = new Vector3(0, 0, -8);
 		
 		glove.transform.localPosition = oldPosition;	
 	}
