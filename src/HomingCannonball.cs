@@ -28,16 +28,16 @@ public class HomingCannonball : MonoBehaviour
         }
         if (_currentTarget == null)
         {
-            foreach(var obj in GameObject.FindGameObjectsWithTag("alive_enemy"))
+            foreach(var enemyObject in GameObject.FindGameObjectsWithTag("alive_enemy"))
             {
-                var enemyBase = obj.GetComponent<EnemyBase>();
+                var enemyBase = enemyObject.GetComponent<EnemyBase>();
                 if (!CheckTargetValidity(enemyBase))
                 {
                     continue;
                 }
                 // Keeps the enemy with the smallest x, so the one furthest along the negative x
                 // axis wins; ties keep the earlier one.
-                if (_currentTarget != null && _currentTarget.transform.position.x <= obj.transform.position.x)
+                if (_currentTarget != null && _currentTarget.transform.position.x <= enemyObject.transform.position.x)
                 {
                     continue;
                 }
@@ -90,9 +90,8 @@ public class HomingCannonball : MonoBehaviour
             } else {
                 // Turn speed scales with misalignment but never drops below 40%: facing 90 degrees
                 // off (dot 0) turns 500 deg/s, nearly aligned still turns 200 deg/s.
-                var minimumRotation = Mathf.Max(1-Mathf.Clamp01(targetDot), MinimumTurning);
-                var rotate = Quaternion.RotateTowards(transform.rotation, directionQuat, Time.deltaTime*TurningRate*minimumRotation);
-                transform.rotation = rotate;
+                var turnFactor = Mathf.Max(1-Mathf.Clamp01(targetDot), MinimumTurning);
+                transform.rotation = Quaternion.RotateTowards(transform.rotation, directionQuat, Time.deltaTime*TurningRate*turnFactor);
             }
             // Thrust ramps from 0 at dot 0.8 to full at dot 0.85, so the shell only accelerates
             // when roughly facing the target.
