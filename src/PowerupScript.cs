@@ -39,15 +39,15 @@ public class PowerupScript : MonoBehaviour {
 		if (Mathf.Abs( diff ) <= 1f) {
 			// Near the target a spring force proportional to the gap holds it; example: 0.5 below
 			// gives 1000 * deltaTime upward.
-			float f = diff * 2000.0f;
-			rigidbody.AddForce(Vector3.up * Time.deltaTime * f, ForceMode.Acceleration);
+			float springForce = diff * 2000.0f;
+			rigidbody.AddForce(Vector3.up * Time.deltaTime * springForce, ForceMode.Acceleration);
 		} else {
 			// Farther away it pushes toward a speed of 10 in the direction of the target.
-			float newdiff = 10 - rigidbody.velocity.y;
+			float speedDiff = 10 - rigidbody.velocity.y;
 			if ( diff < 0 ) {
-				newdiff = -10 - rigidbody.velocity.y;
+				speedDiff = -10 - rigidbody.velocity.y;
 			}
-			rigidbody.AddForce( Vector3.up * Time.deltaTime * newdiff * 300.0f, ForceMode.Acceleration);
+			rigidbody.AddForce( Vector3.up * Time.deltaTime * speedDiff * 300.0f, ForceMode.Acceleration);
 		}
 		
 		//if we have a parent and it is a boat, maintain the same x and z position.
