@@ -4,26 +4,26 @@ using UnityEngine;
 public class RandomizePowerup : MonoBehaviour {
 
 	void Start () {
-		PowerupScript ps = GetComponent<PowerupScript>();
+		PowerupScript powerupScript = GetComponent<PowerupScript>();
 		// The chosen powerup prefab only supplies the mesh, texture and info; it is not
 		// instantiated here.
-		GameObject go = GameControl.instance.GetRandomPowerup(false);
-		ps.powerupInfo = go;
+		GameObject powerupPrefab = GameControl.instance.GetRandomPowerup(false);
+		powerupScript.powerupInfo = powerupPrefab;
 
-		PowerupBase pu = go.GetComponent<PowerupBase>();
+		PowerupBase powerup = powerupPrefab.GetComponent<PowerupBase>();
 
 		MeshFilter meshFilter = GetComponent<MeshFilter>();
 		// Falls back to the default mesh when the powerup has none, and the sparkle helper picks
 		// alternative particles only for custom meshes.
-		Mesh mesh = pu.customMesh == null ? ps.DefaultMesh : pu.customMesh;
+		Mesh mesh = powerup.customMesh == null ? powerupScript.DefaultMesh : powerup.customMesh;
 		GetComponent<MeshCollider>().sharedMesh = mesh;
 		meshFilter.mesh                         = mesh;
 
-		GetComponent<PowerupSparkleHelper>().InitiateParticles(pu.customMesh != null);
+		GetComponent<PowerupSparkleHelper>().InitiateParticles(powerup.customMesh != null);
 
 		try
 		{
-			renderer.material.mainTexture = pu.coinTexture;
+			renderer.material.mainTexture = powerup.coinTexture;
 		}
 		catch (UnityException e)
 		{
