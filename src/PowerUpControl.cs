@@ -57,9 +57,9 @@ public class PowerUpControl : MonoBehaviour {
 				if(GameControl.instance != null && index != -1)
 				{
 					// also enqueue it!
-					string pid = StoreInfo.Get().GetPowerupQueue(index);
+					string powerupId = StoreInfo.Get().GetPowerupQueue(index);
 					var queue = GameControl.instance.powerupQueue;
-					queue[index] = ((GameObject) Instantiate(GameControl.instance.GetPowerupById(pid))).GetComponent<PowerupBase>();
+					queue[index] = ((GameObject) Instantiate(GameControl.instance.GetPowerupById(powerupId))).GetComponent<PowerupBase>();
 				}
 			}
 		}
