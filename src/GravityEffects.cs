@@ -18,10 +18,10 @@ public class GravityEffects : MonoBehaviour
 	{
 		// Iterates a copy because dead entries are removed from _gameObjects during the loop.
 		var objs = new List<GameObject>(_gameObjects);
-		foreach(var g in gravityCenters)
+		foreach(var center in gravityCenters)
 		{
 			// Inactive centres (hidden via SetActive(false)) exert no force.
-			if ( !g.gameObject.activeSelf)
+			if ( !center.gameObject.activeSelf)
 			    continue;
 
 			foreach(var o in objs)
@@ -36,7 +36,7 @@ public class GravityEffects : MonoBehaviour
 					continue;
 				}
 
-				g.ActOnObject(o);
+				center.ActOnObject(o);
 			}
 		}
 	}
