@@ -14,11 +14,11 @@ public class MenuCameraFollow : MonoBehaviour {
 	void OnEnable(){
 		angMax = Camera.main.transform.rotation.eulerAngles.y + ang/2f;
 		angMin = angMinCalc(angMax);
-		Vector3 temporario = Camera.main.transform.parent.localPosition;
+		Vector3 position = Camera.main.transform.parent.localPosition;
 		// Converts degrees to radians using PI/180.
-		temporario.x = Mathf.Sin (Mathf.PI * (getY ()/180f)) * r + temporario.x;
-		temporario.z = Mathf.Cos(Mathf.PI * (getY()/180f)) * r + temporario.z;
-		this.transform.localPosition = temporario;
+		position.x = Mathf.Sin (Mathf.PI * (getY ()/180f)) * r + position.x;
+		position.z = Mathf.Cos(Mathf.PI * (getY()/180f)) * r + position.z;
+		this.transform.localPosition = position;
 	}
 
 	// Update is called once per frame
@@ -28,17 +28,17 @@ public class MenuCameraFollow : MonoBehaviour {
 		if (Mathf.DeltaAngle (getY(), angMax) <= 0f) {
 			angMax = getY();
 			angMin = angMinCalc(angMax);
-			Vector3 temporario = Camera.main.transform.parent.localPosition;
-			temporario.x = Mathf.Sin (Mathf.PI * (getY ()/180f)) * r + temporario.x;
-			temporario.z = Mathf.Cos(Mathf.PI * (getY()/180f)) * r + temporario.z;
-			this.transform.localPosition = temporario;
+			Vector3 position = Camera.main.transform.parent.localPosition;
+			position.x = Mathf.Sin (Mathf.PI * (getY ()/180f)) * r + position.x;
+			position.z = Mathf.Cos(Mathf.PI * (getY()/180f)) * r + position.z;
+			this.transform.localPosition = position;
 		} else if (Mathf.DeltaAngle (getY(), angMin) >= 0f) {
 			angMin = getY();
 			angMax = angMaxCalc(angMin);
-			Vector3 temporario = Camera.main.transform.parent.localPosition;
-			temporario.x = Mathf.Sin (Mathf.PI * (getY ()/180f)) * r + temporario.x;
-			temporario.z = Mathf.Cos(Mathf.PI * (getY()/180f)) * r + temporario.z;
-			this.transform.localPosition = temporario;
+			Vector3 position = Camera.main.transform.parent.localPosition;
+			position.x = Mathf.Sin (Mathf.PI * (getY ()/180f)) * r + position.x;
+			position.z = Mathf.Cos(Mathf.PI * (getY()/180f)) * r + position.z;
+			this.transform.localPosition = position;
 		}
 	}
 
@@ -46,21 +46,21 @@ public class MenuCameraFollow : MonoBehaviour {
 		return Camera.main.transform.rotation.eulerAngles.y;
 	}
 
-	private float angMinCalc(float a){
-		if (a >= ang) {
-			return a-ang;
+	private float angMinCalc(float max){
+		if (max >= ang) {
+			return max-ang;
 		}else{
-			// Wraps around 0; for example a=10 and ang=30 gives 340.
-			return 360f-(ang - a);
+			// Wraps around 0; for example max=10 and ang=30 gives 340.
+			return 360f-(ang - max);
 		}
 	}
 
-	private float angMaxCalc(float a){
-		// Wraps past 360; for example a=350 and ang=30 gives 20.
-		if (a >= 360f-ang) {
-			return a+ang-360f;
+	private float angMaxCalc(float min){
+		// Wraps past 360; for example min=350 and ang=30 gives 20.
+		if (min >= 360f-ang) {
+			return min+ang-360f;
 		}else{
-			return a+ang;
+			return min+ang;
 		}
 	}
 

@@ -19,9 +19,9 @@ public static class NamespaceInfo
 	public static string AdHocNamespace {get {return Wrap(AppNamespace,"adhoc");}}
 	public static string AdhocGameCenter {get {return Wrap(AdHocNamespace,"gamecenter");}}
 
-	public static string Wrap(string baseNamespace, string obj)
+	public static string Wrap(string baseNamespace, string suffix)
 	{
-		return baseNamespace + "." + obj;
+		return baseNamespace + "." + suffix;
 	}
 
 

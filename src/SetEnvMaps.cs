@@ -11,12 +11,12 @@ public class SetEnvMaps : MonoBehaviour {
 
 	void Awake () {
 		
-		int curlevel = 0;
+		int mapCount = 0;
 		Cubemap[] maps = new Cubemap[4];
 		foreach(Cubemap map in cubemaps)
 		{
 			if(map.name.StartsWith(StoreInfo.Get().equippedLevel + "_"))
-				maps[curlevel++] = map;
+				maps[mapCount++] = map;
 		}
 		cubemaps = maps;
 

@@ -14,12 +14,12 @@ public class customButtom : MonoBehaviour {
 	
 	void Update(){
 		if (fade) {
-			Color temporario = faderB.color;
-			Color aux2 = faderW.color;
-			temporario.a = alpha;
-			aux2.a = alpha;
-			faderB.color = temporario;
-			faderW.color = aux2;
+			Color blackColor = faderB.color;
+			Color whiteColor = faderW.color;
+			blackColor.a = alpha;
+			whiteColor.a = alpha;
+			faderB.color = blackColor;
+			faderW.color = whiteColor;
 			alpha += 0.1f;
 			// Alpha goes beyond 1 to delay the load, which starts once.
 			if (alpha > 2f) {
