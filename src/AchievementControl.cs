@@ -174,15 +174,15 @@ public class AchievementControl : MonoBehaviour
 		{
 			Debug.Log("ACHIEVEMENTS: Received "+achievements.Length+" achievements from social platform");
 			
-			foreach (UnityEngine.SocialPlatforms.IAchievement a in achievements)
+			foreach (UnityEngine.SocialPlatforms.IAchievement achievement in achievements)
 			{
 				// Only completed achievements are recorded; incomplete ones never clear a flag
 				// that is already set.
-				if ( a.completed){
+				if ( achievement.completed){
 					// The local key uses the text after the last '.' of the platform id, so
 					// platform ids must end with the Achievement enum name for
 					// IsAchievementCompleted to match.
-					string[] splitName = a.id.Split('.');
+					string[] splitName = achievement.id.Split('.');
 					string achievementName = splitName[splitName.Length-1];
 					PlayerPrefs.SetInt("achievementCompleted_"+achievementName, 1);
 					PlayerPrefs.SetInt("achievementReported_"+achievementName, 1);

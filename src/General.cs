@@ -36,7 +36,7 @@ public class General : MonoBehaviour
         }
     }
 
-    void OnCollisionEnter(Collision co)
+    void OnCollisionEnter(Collision collision)
     {
         AnimatedObject.CrossFade("hit", 0.5f);
         AnimatedObject.CrossFadeQueued("idle", 0.5f, QueueMode.CompleteOthers);
@@ -47,7 +47,7 @@ public class General : MonoBehaviour
         _hitSoundsIndex %= HitSounds.Length;
         // Only a shell carrying CannonballScript counts toward the mission; any collision still
         // animates and plays a sound.
-        if (co.rigidbody != null && co.rigidbody.gameObject.GetComponent<CannonballScript>() != null)
+        if (collision.rigidbody != null && collision.rigidbody.gameObject.GetComponent<CannonballScript>() != null)
         {
             MissionsControl.Instance.OnGeneralHit();
         }

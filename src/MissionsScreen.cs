@@ -8,7 +8,7 @@ public class MissionsScreen : MonoBehaviour {
 
 	private GameObject MissionsText;
 	private GameObject Number;
-	private UILabel levelBar;
+	private UILabel levelLabel;
 	private UI2DSprite levelBarSprite;
 	public Transform PlayButton;
 
@@ -53,7 +53,7 @@ public class MissionsScreen : MonoBehaviour {
 	{		
 		MissionsText = transform.FindChild("Labels").gameObject.transform.FindChild("Missions").gameObject;
 		Number = transform.FindChild("Sprites").transform.FindChild("Number").gameObject;
-		levelBar = transform.FindChild("Labels").FindChild("Level").GetComponent<UILabel>();
+		levelLabel = transform.FindChild("Labels").FindChild("Level").GetComponent<UILabel>();
 		levelBarSprite = transform.FindChild("Sprites").FindChild("LevelBar").FindChild("Frente").GetComponent<UI2DSprite>();
 
 		if(GameControl.instance.endGame){
@@ -110,7 +110,7 @@ public class MissionsScreen : MonoBehaviour {
 		}
 
 		//level bar
-		levelBar.text = Localization.Get("MISSIONS_LEVEL").Replace("{level}",MissionsControl.Instance.Level.ToString());
+		levelLabel.text = Localization.Get("MISSIONS_LEVEL").Replace("{level}",MissionsControl.Instance.Level.ToString());
 		// The bar fills in thirds, for example two completed missions give a fill of 0.667.
 		levelBarSprite.fillAmount = missionCount/3f; 
 	}

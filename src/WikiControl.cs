@@ -19,30 +19,30 @@ public class WikiControl : MonoBehaviour {
 	private static readonly Dictionary<string, KeyValuePair<int,int>> _runnerStats = createRunnerStats ();
 
 	private static List<KeyValuePair<string, List<string>>> createRunnerList() {
-		List<KeyValuePair<string, List<string>>> l = new List<KeyValuePair<string, List<string>>>();
+		List<KeyValuePair<string, List<string>>> runners = new List<KeyValuePair<string, List<string>>>();
 			
-		l.Add(new KeyValuePair<string, List<string>>(
+		runners.Add(new KeyValuePair<string, List<string>>(
 			"default",
 			new List<string>{"NormalEnemy","FatEnemy","TallEnemy","ToughGuy", //run scene
 				"TreasureGuy", "ScubaGuy", "SpyGuy", "ToughParachuteGuy",
 				"ToughBalloonsGuy", "SleepyGuy", "JetpackEnemy"}
 		));
 		
-		l.Add(new KeyValuePair<string, List<string>>(
+		runners.Add(new KeyValuePair<string, List<string>>(
 			"pirates",
 			new List<string>{"NormalPirate","FatPirate","TallPirate","ToughPirate", //run scene
 				"TreasurePirate", "ScubaPirate", "SpyPirate", "ToughParachutePirate",
 				"ToughBalloonsPirate", "SleepyPirate", "ChestJumperEnemy","GirlPirate","OctopusPirate"}
 		));
 		
-		l.Add(new KeyValuePair<string, List<string>>(
+		runners.Add(new KeyValuePair<string, List<string>>(
 			"medieval",
 			new List<string>{"NormalMedieval","FatMedieval","TallMedieval","ToughMedieval", //run scene
 				"TreasureMedieval", "ScubaMedieval", "SpyMedieval", "ToughParachuteMedieval",
 				"ToughBalloonMedieval", "SleepyMedieval", "PixieMedieval","EvilMageMedieval","WhelpMedieval"}
 		));
 		
-		return l;
+		return runners;
 	}
 
 	/// <summary>

@@ -57,9 +57,9 @@ public class WikiDisplay : MonoBehaviour {
 					stars[x]=go.transform.FindChild("LabelSpeed").gameObject.transform.FindChild("Star"+(x+1)).gameObject.transform.FindChild("ON").gameObject;;
 				}
 				int nstars=3	;
-				int qtd=WikiControl.getSpeed(runner);
+				int rating=WikiControl.getSpeed(runner);
 				// Ratings above 2 keep all three stars; stars from nstars onwards are turned off.
-				if(qtd==0) { nstars=0; } else if(qtd==1) { nstars=1; } else if(qtd==2) { nstars=2; }
+				if(rating==0) { nstars=0; } else if(rating==1) { nstars=1; } else if(rating==2) { nstars=2; }
 				if(PlayerPrefs.GetInt("shownEnemyTip_"+runner)==0){ nstars=0;}
 				for(int x=nstars;x<3;x++){
 					stars[x].SetActive(false);
@@ -70,30 +70,30 @@ public class WikiDisplay : MonoBehaviour {
 					stars[x]=go.transform.FindChild("LabelToughness").gameObject.transform.FindChild("Star"+(x+1)).gameObject.transform.FindChild("ON").gameObject;;
 				}
 				nstars=3	;
-				qtd=WikiControl.getToughness(runner);
-				if(qtd==0) { nstars=0; } else if(qtd==1) { nstars=1; } else if(qtd==2) { nstars=2; }
+				rating=WikiControl.getToughness(runner);
+				if(rating==0) { nstars=0; } else if(rating==1) { nstars=1; } else if(rating==2) { nstars=2; }
 				if(PlayerPrefs.GetInt("shownEnemyTip_"+runner)==0){ nstars=0;}
 				for(int x=nstars;x<3;x++){
 					stars[x].SetActive(false);
 				}
 				
-				UIWidget w = go.transform.GetComponent<UIWidget>();
+				UIWidget widget = go.transform.GetComponent<UIWidget>();
 				// Anchoring and then clearing every target keeps the size worked out from the
 				// parent without leaving the widget attached.
-				w.SetAnchor(transform.parent);
-				w.bottomAnchor.target = null;
-				w.topAnchor.target = null;
-				w.leftAnchor.target = null;
-				w.rightAnchor.target = null;
+				widget.SetAnchor(transform.parent);
+				widget.bottomAnchor.target = null;
+				widget.topAnchor.target = null;
+				widget.leftAnchor.target = null;
+				widget.rightAnchor.target = null;
 				
 				go.transform.position = transform.position;
 
 				if (i != 0) {
-					Vector3 pos = w.transform.localPosition;
+					Vector3 pos = widget.transform.localPosition;
 					// Each card moves down by its own height times its index: the third card is 2
 					// heights down.
-					pos.y -= w.height * i;
-					w.transform.localPosition = pos;
+					pos.y -= widget.height * i;
+					widget.transform.localPosition = pos;
 				}
 				i++;
 			}
