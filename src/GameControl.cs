@@ -406,22 +406,22 @@ public class GameControl : MonoBehaviour
 		 * Queuable powerup
 		 */
 		//check if all queue slots are full
-		bool empty = true;
+		bool queueFull = true;
 		if(powerup.usesLeft > 0)
 		{
-			int emptys = 1;
+			int slotsChecked = 1;
 			foreach (PowerupBase p in powerupQueue)
 			{
 				if (p == null)
 				{
-					empty = false;
+					queueFull = false;
 					break;
 				}
-				if(emptys >= StoreInfo.Get().availablePowerupSlots)
+				if(slotsChecked >= StoreInfo.Get().availablePowerupSlots)
 				{
 					break;
 				}
-				emptys += 1;
+				slotsChecked += 1;
 			}
 		}
 		
@@ -435,7 +435,7 @@ public class GameControl : MonoBehaviour
 				if(powerupQueue[i] == null || i >= StoreInfo.Get().availablePowerupSlots -1)
 					break;
 			
-			if(!empty)
+			if(!queueFull)
 			{
 				GameObject powerupObject = Instantiate(powerupInfo) as GameObject;
 				powerupQueue[i] = powerupObject.GetComponent<PowerupBase>();
@@ -458,7 +458,7 @@ public class GameControl : MonoBehaviour
 		
 		PersistPowerups();
 		
-		return !empty || powerup.usesLeft <= 0; // if not appended and just updated just don't destroy it
+		return !queueFull || powerup.usesLeft <= 0; // if not appended and just updated just don't destroy it
 	}
 
 	private void powerupTimedOut()
@@ -518,8 +518,8 @@ public class GameControl : MonoBehaviour
 		yield return new WaitForSeconds (4.0f);
 		PauseControl.instance.PauseGame();
 
-		int newLevel = PlayerPrefs.GetInt("NeedShowNewLevel", 0);
-		if(newLevel > 0){
+		int levelUpsToShow = PlayerPrefs.GetInt("NeedShowNewLevel", 0);
+		if(levelUpsToShow > 0){
 			RewardScreen.gameObject.SetActive(true);
 		}else{
 			gameOverScreen.gameObject.SetActive(true);

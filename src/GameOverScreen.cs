@@ -26,10 +26,10 @@ public class GameOverScreen : MonoBehaviour {
 		wave.text = Localization.Get("GAME_OVER_WAVE_NUMBER");
 		wave.text = wave.text.Replace("{wave}", ""+GameControl.instance.wave);
 		// The score is read back from the label text, so the label must hold a plain integer here.
-		int count = Convert.ToInt32(score.text);
+		int finalScore = Convert.ToInt32(score.text);
 		// Displayed coins are the coins picked up plus floor(sqrt(score)). For example, a score of
 		// 2500 with 40 coins shows 40 + 50 = 90.
-		coinsAcquired.text = "" + (GameControl.instance.Coins + Mathf.FloorToInt(Mathf.Sqrt(count)));
+		coinsAcquired.text = "" + (GameControl.instance.Coins + Mathf.FloorToInt(Mathf.Sqrt(finalScore)));
 		//*Enviando evento de 'moedas ganhas' no nivel em que o player está, aqui!*//
 		string levelname = Application.loadedLevelName;
 		// Event names are prefixed with the scene name so each level gets its own figures. The

@@ -19,7 +19,7 @@ public class PauseControl : MonoBehaviour {
 	
 	private Rigidbody[] bodies;
 	
-	private bool[] originalBodies;
+	private bool[] wasKinematic;
 	private Vector3[] originalVelocity;
 	private Vector3[] originalAngVel;
 	
@@ -55,14 +55,14 @@ public class PauseControl : MonoBehaviour {
 		
 		//freeze and store rigidbody operations
 		bodies = GameObject.FindObjectsOfType(typeof (Rigidbody)) as Rigidbody[];
-		originalBodies = new bool[bodies.Length];
+		wasKinematic = new bool[bodies.Length];
 		originalVelocity = new Vector3[bodies.Length];
 		originalAngVel = new Vector3[bodies.Length];
 		for(int i = 0; i < bodies.Length; i++)
 		{
 			// Stores the original kinematic flag so bodies that were already kinematic stay so
 			// after unpause.
-			originalBodies[i] = bodies[i].isKinematic;
+			wasKinematic[i] = bodies[i].isKinematic;
 			if(!bodies[i].isKinematic)
 			{
 				originalVelocity[i] = bodies[i].velocity;
@@ -90,7 +90,7 @@ public class PauseControl : MonoBehaviour {
 			if(bodies[i] == null)
 				continue;
 			
-			bodies[i].isKinematic = originalBodies[i];
+			bodies[i].isKinematic = wasKinematic[i];
 			if(!bodies[i].isKinematic)
 			{
 				bodies[i].velocity = originalVelocity[i];
@@ -100,7 +100,7 @@ public class PauseControl : MonoBehaviour {
 			bodies[i].WakeUp();
 		}
 		bodies = null;
-		originalBodies = null;
+		wasKinematic = null;
 		originalVelocity = null;
 		originalAngVel = null;
 		

@@ -79,10 +79,10 @@ public class RewardScreen : MonoBehaviour {
 		// pending, the reward shown is level 5's, then level 6's, then level 7's.
 		int level = MissionsControl.Instance.Level;
 
-		int newLevel = PlayerPrefs.GetInt("NeedShowNewLevel", 0);
+		int levelUpsToShow = PlayerPrefs.GetInt("NeedShowNewLevel", 0);
 
-		if(newLevel > 1) { 
-			level = level - (newLevel - 1);
+		if(levelUpsToShow > 1) { 
+			level = level - (levelUpsToShow - 1);
 		}
 	
 		foreach(RewardInfo item in rewardsInfo.items.Values)
@@ -100,15 +100,15 @@ public class RewardScreen : MonoBehaviour {
 
 	public void Continue()
 	{
-		int showGainScreen = PlayerPrefs.GetInt("NeedShowNewLevel", 0);
+		int levelUpsToShow = PlayerPrefs.GetInt("NeedShowNewLevel", 0);
 
 
 		// While more levels are pending, the counter goes down and the screen rebuilds for the
 		// next level. After the last one it returns to the game-over screen or the store.
-		if(showGainScreen > 1)
+		if(levelUpsToShow > 1)
 		{
-			showGainScreen--;
-			PlayerPrefs.SetInt("NeedShowNewLevel", showGainScreen);
+			levelUpsToShow--;
+			PlayerPrefs.SetInt("NeedShowNewLevel", levelUpsToShow);
 			init();
 		}else{
 			PlayerPrefs.SetInt("NeedShowNewLevel", 0);
