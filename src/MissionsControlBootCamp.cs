@@ -85,9 +85,9 @@ public class MissionsControlBootCamp : MonoBehaviour
             {
                 // The prefab is loaded and created on first access. Unity runs Awake during
                 // Instantiate, so saved progress is already loaded when the instance is returned.
-                GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("MissionsControlBootCampPrefab", typeof(GameObject)));
-                gameObject.name = "MissionsControlBootCamp";
-                MissionsControlBootCamp._instance = gameObject.GetComponent<MissionsControlBootCamp>();
+                GameObject missionsGameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("MissionsControlBootCampPrefab", typeof(GameObject)));
+                missionsGameObject.name = "MissionsControlBootCamp";
+                MissionsControlBootCamp._instance = missionsGameObject.GetComponent<MissionsControlBootCamp>();
             }
             return MissionsControlBootCamp._instance;
         }
@@ -146,13 +146,13 @@ public class MissionsControlBootCamp : MonoBehaviour
     {
         // Each objective is copied so that later progress changes do not alter snapshots already
         // waiting in the queue.
-        MissionsControlBootCamp.ObjectiveDefinition[] array = new MissionsControlBootCamp.ObjectiveDefinition[this.CurrentMission.Objectives.Length];
+        MissionsControlBootCamp.ObjectiveDefinition[] objectivesNow = new MissionsControlBootCamp.ObjectiveDefinition[this.CurrentMission.Objectives.Length];
         for (int i = 0; i < this.CurrentMission.Objectives.Length; i++)
         {
-            array[i] = new MissionsControlBootCamp.ObjectiveDefinition(CurrentMission.Objectives[i].ObjectiveType, CurrentMission.Objectives[i].Requirement, CurrentMission.Objectives[i].LimitationType, CurrentMission.Objectives[i].Modifier);
-            array[i].Progress = CurrentMission.Objectives[i].Progress;
+            objectivesNow[i] = new MissionsControlBootCamp.ObjectiveDefinition(CurrentMission.Objectives[i].ObjectiveType, CurrentMission.Objectives[i].Requirement, CurrentMission.Objectives[i].LimitationType, CurrentMission.Objectives[i].Modifier);
+            objectivesNow[i].Progress = CurrentMission.Objectives[i].Progress;
         }
-        this._objectivesToNotify.Enqueue(array);
+        this._objectivesToNotify.Enqueue(objectivesNow);
     }
     public void Awake()
     {
@@ -224,13 +224,13 @@ public class MissionsControlBootCamp : MonoBehaviour
         {
             while (enumerator.MoveNext())
             {
-                KeyValuePair<string, float> keyValuePair = enumerator.Current;
+                KeyValuePair<string, float> lastTimeUsed = enumerator.Current;
                 // A powerup counts toward finishing the wave if it was used less than 8 seconds
                 // before the wave ended. For example, a use at 100 s counts for a wave ending at
                 // 107.9 s, but not for one ending at 108 s.
-                if (Time.time - keyValuePair.Value < 8f)
+                if (Time.time - lastTimeUsed.Value < 8f)
                 {
-                    this.CurrentMission.DoProgress(MissionsControlBootCamp.ObjectiveType.PowerupFinishWave, 1, keyValuePair.Key);
+                    this.CurrentMission.DoProgress(MissionsControlBootCamp.ObjectiveType.PowerupFinishWave, 1, lastTimeUsed.Key);
                 }
             }
         }
@@ -348,9 +348,7 @@ public class MissionsControlBootCamp : MonoBehaviour
         if (PlayerPrefs.GetInt("MissionsCompletedBC") < 10)
         {
             PlayerPrefs.SetInt("MissionsCompletedTotal", PlayerPrefs.GetInt("MissionsCompletedTotal", 0) + 1);
-            int @int = PlayerPrefs.GetInt("NeedShowNewLevel", 0);
-            int value = @int + 1;
-            PlayerPrefs.SetInt("NeedShowNewLevel", value);
+            PlayerPrefs.SetInt("NeedShowNewLevel", PlayerPrefs.GetInt("NeedShowNewLevel", 0) + 1);
         }
         // Clearing the cached level makes the next Level read pick up the new completed count.
         this._localLevel = -1;
@@ -366,8 +364,7 @@ public class MissionsControlBootCamp : MonoBehaviour
         {
             case MissionsControlBootCamp.MissionReward.RewardType.Coins:
                 {
-                    StoreInfo storeInfo = StoreInfo.Get();
-                    storeInfo.coinBalance += reward.Quantity;
+                    StoreInfo.Get().coinBalance += reward.Quantity;
                     break;
                 }
             case MissionsControlBootCamp.MissionReward.RewardType.CannonUnlock:
@@ -375,8 +372,7 @@ public class MissionsControlBootCamp : MonoBehaviour
                 break;
             case MissionsControlBootCamp.MissionReward.RewardType.ExtraLives:
                 {
-                    StoreInfo storeInfo2 = StoreInfo.Get();
-                    storeInfo2.extraLivesBalance += reward.Quantity;
+                    StoreInfo.Get().extraLivesBalance += reward.Quantity;
                     break;
                 }
         }
@@ -497,28 +493,28 @@ public class MissionsControlBootCamp : MonoBehaviour
                 }
                 // The modifier is turned into a display name through a different localization key
                 // for each objective type. Other types insert the raw modifier.
-                string text2 = this.Modifier;
-                if (text2 != string.Empty)
+                string modifierText = this.Modifier;
+                if (modifierText != string.Empty)
                 {
                     if (this.ObjectiveType == MissionsControlBootCamp.ObjectiveType.Score)
                     {
-                        text2 = Localization.Get("ITEM_NAME_CANNON_" + this.Modifier.ToUpper());
+                        modifierText = Localization.Get("ITEM_NAME_CANNON_" + this.Modifier.ToUpper());
                     }
                     if (this.ObjectiveType == MissionsControlBootCamp.ObjectiveType.EnemyKnockDown || this.ObjectiveType == MissionsControlBootCamp.ObjectiveType.EnemyHit)
                     {
-                        text2 = Localization.Get(Modifier.ToUpper() + "_NAME");
+                        modifierText = Localization.Get(Modifier.ToUpper() + "_NAME");
                     }
                     if (this.ObjectiveType == MissionsControlBootCamp.ObjectiveType.Wave)
                     {
-                        text2 = Localization.Get("ITEM_NAME_LEVEL_" + this.Modifier.ToUpper());
+                        modifierText = Localization.Get("ITEM_NAME_LEVEL_" + this.Modifier.ToUpper());
                     }
                     if (this.ObjectiveType == MissionsControlBootCamp.ObjectiveType.PowerupPick || this.ObjectiveType == MissionsControlBootCamp.ObjectiveType.PowerupUse || this.ObjectiveType == MissionsControlBootCamp.ObjectiveType.PowerupFinishWave)
                     {
-                        text2 = Localization.Get("ITEM_NAME_POWERUP_" + this.Modifier.ToUpper());
+                        modifierText = Localization.Get("ITEM_NAME_POWERUP_" + this.Modifier.ToUpper());
                     }
                 }
                 text = text.Replace("{total}", this.Requirement.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                text = text.Replace("{modifier}", text2);
+                text = text.Replace("{modifier}", modifierText);
                 // A limitation is shown in brackets after a leading space. For no limitation the
                 // placeholder is simply removed.
                 text = text.Replace("{limitation}", (this.LimitationType != MissionsControlBootCamp.LimitationType.None) ? (" (" + Localization.Get("MISSIONS_" + this.LimitationType.ToString().ToUpper()) + ")") : string.Empty);

@@ -689,8 +689,7 @@ public class MissionsControlMedieval : MonoBehaviour
 		if(PlayerPrefs.GetInt("MissionsCompletedME") < 10)
 		{
 			PlayerPrefs.SetInt("MissionsCompletedTotal", PlayerPrefs.GetInt("MissionsCompletedTotal", 0) + 1);
-			int newLevelChange = PlayerPrefs.GetInt("NeedShowNewLevel", 0) + 1;
-			PlayerPrefs.SetInt("NeedShowNewLevel", newLevelChange);
+			PlayerPrefs.SetInt("NeedShowNewLevel", PlayerPrefs.GetInt("NeedShowNewLevel", 0) + 1);
 		}
 		// Clearing the cache makes Level reread the updated count on its next access.
 		_localLevel = -1;

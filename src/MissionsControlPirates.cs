@@ -359,9 +359,9 @@ public class MissionsControlPirates : MonoBehaviour
 		{
 			if (_instance == null)
 			{
-				var obj = (GameObject)Instantiate(Resources.Load("MissionsControlPiratesPrefab", typeof(GameObject)));
-				obj.name = "MissionsControlPirates";
-				_instance = obj.GetComponent<MissionsControlPirates>();
+				var missionsGameObject = (GameObject)Instantiate(Resources.Load("MissionsControlPiratesPrefab", typeof(GameObject)));
+				missionsGameObject.name = "MissionsControlPirates";
+				_instance = missionsGameObject.GetComponent<MissionsControlPirates>();
 			}
 			return _instance;
 		}
@@ -541,8 +541,8 @@ public class MissionsControlPirates : MonoBehaviour
 		CurrentMission.DoProgress(ObjectiveType.EnemyHit, 1, enemyClass);
 		// A limb name with "_head" followed by two digits counts as a head hit in addition to the
 		// plain hit above.
-		var headRegex = new Regex(".*?_head\\d\\d").Match(limbName);
-		if (headRegex.Success)
+		var headMatch = new Regex(".*?_head\\d\\d").Match(limbName);
+		if (headMatch.Success)
 			CurrentMission.DoProgress(ObjectiveType.EnemyHitHead, 1, enemyClass);
 	}
 
@@ -660,8 +660,7 @@ public class MissionsControlPirates : MonoBehaviour
 		if (PlayerPrefs.GetInt("MissionsCompletedPI") < 10)
 		{
 			PlayerPrefs.SetInt("MissionsCompletedTotal", PlayerPrefs.GetInt("MissionsCompletedTotal", 0) + 1);
-			int val = PlayerPrefs.GetInt("NeedShowNewLevel", 0) + 1;
-			PlayerPrefs.SetInt("NeedShowNewLevel", val);
+			PlayerPrefs.SetInt("NeedShowNewLevel", PlayerPrefs.GetInt("NeedShowNewLevel", 0) + 1);
 		}
 		_localLevel = -1;
 		
