@@ -39,7 +39,7 @@ public class GameOverScreen : MonoBehaviour {
 		GA_Design.NewEvent(levelname + "_UserLevel", 	MissionsControl.Instance.Level);
 		GA_Design.NewEvent(levelname + "_Kills", 		GameControl.instance.Kills);
 		GA_Design.NewEvent(levelname + "_Shoots", 		GameControl.instance.Shots);
-		GA_Design.NewEvent(levelname + "_Score", 		(float)Convert.ToInt32(GameControl.instance.score));
+		GA_Design.NewEvent(levelname + "_Score", 		Convert.ToInt32(GameControl.instance.score));
 		highScores();
 	}
 	

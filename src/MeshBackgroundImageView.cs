@@ -18,7 +18,7 @@ public class MeshBackgroundImageView : MonoBehaviour {
 		renderer.castShadows = false;
 		renderer.receiveShadows = false;
 		
-		renderer.renderer.sharedMaterial = (Material)Resources.Load(materialName, typeof(Material)) as Material;
+		renderer.renderer.sharedMaterial = (Material)Resources.Load(materialName, typeof(Material));
 		
 		Mesh mesh = filter.mesh;
 		

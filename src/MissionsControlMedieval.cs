@@ -68,7 +68,7 @@ public class MissionsControlMedieval : MonoBehaviour
 		        return 1.0f;
 			// This is the fraction of the current mission's objectives that are done. For example,
 			// 2 of 3 complete gives about 0.667.
-			return ((float)CurrentMission.Objectives.Count(o => o.IsComplete))/(float)(CurrentMission.Objectives.Length);
+			return ((float)CurrentMission.Objectives.Count(o => o.IsComplete))/CurrentMission.Objectives.Length;
 		}
 	}
 

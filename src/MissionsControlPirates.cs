@@ -394,7 +394,7 @@ public class MissionsControlPirates : MonoBehaviour
 			if (Level >= 10) 
 				return 1;
 			// Assumes three objectives per mission; for example, two done gives 0.667.
-			return CurrentMission.Objectives.Count(o => o.IsComplete) / (float)3;
+			return CurrentMission.Objectives.Count(o => o.IsComplete) / 3f;
 		}
 	}
 

@@ -61,7 +61,7 @@ public class MusicControl : MonoBehaviour
 	{
 		GameOptions gameOptions = GameOptions.Get();
 
-		AudioListener.volume = (float) (gameOptions.SoundfxEnabled ? 1 : 0);
+		AudioListener.volume = gameOptions.SoundfxEnabled ? 1 : 0;
 
 		//Audio Music - Of the music does not exists
 		GameObject musicHandler = GameObject.Find("Music");
