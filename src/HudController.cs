@@ -9,7 +9,7 @@ public class HudController : MonoBehaviour {
 	
 	float score;
 	float multiplier;
-	UISprite[] powerups = new UISprite[5];
+	UISprite[] powerups = new UISprite[GameControl.MAX_POWERUP_SLOTS];
 	public int combo;
 	public bool blockCombo;
 	public UIAtlas healthBarAtlas;
@@ -31,7 +31,7 @@ public class HudController : MonoBehaviour {
 		// gives 3, and level 18 or above gives 10.
 		multiplier = Mathf.Clamp ( 1f + 0.5f*MissionsControl.Instance.Level, 0, 10);
 		powerUps = transform.FindChild("PowerUps").gameObject;
-		// Requires child slots named "1" up to MAX_POWERUP_SLOTS. The array holds only 5 entries.
+		// Requires child slots named "1" up to MAX_POWERUP_SLOTS.
 		for(int i=0; i<GameControl.MAX_POWERUP_SLOTS; i++){
 			powerups[i] = powerUps.transform.FindChild(""+(i+1)).transform.FindChild("PowerUp").GetComponent<UISprite>();
 		}

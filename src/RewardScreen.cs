@@ -171,8 +171,8 @@ public class RewardScreen : MonoBehaviour {
 		} else if(reward.Equals("Slot_PW")) {
 			int maxPowerupSlots = StoreInfo.Get().availablePowerupSlots + 1;
 			// Power-up slots are capped at 5.
-			if(maxPowerupSlots > 5) {
-				maxPowerupSlots = 5;
+			if(maxPowerupSlots > GameControl.MAX_POWERUP_SLOTS) {
+				maxPowerupSlots = GameControl.MAX_POWERUP_SLOTS;
 			}
 			StoreInfo.Get().availablePowerupSlots = maxPowerupSlots;
 		}
